@@ -54,8 +54,7 @@ namespace BelreVex
         /// </summary>
         int minTextSize = 0;
         /// <summary>
-        /// A public field separate from the IsLocked property, which wraps _isLocked. LockArrows
-        /// and UnlockLockArrows update only this field, so the two flags can disagree.
+        /// Set by LockArrows and cleared by UnlockLockArrows; the IsLocked property reads it.
         /// </summary>
         public bool isLocked = false;
         public bool isDocked = false;
@@ -142,16 +141,13 @@ namespace BelreVex
         private bool _isLocked = true;
         public bool IsLocked
             {
-            get { return _isLocked; }
-            set { _isLocked = value; }
+            get { return isLocked; }
+            set { isLocked = value; }
             }
 
         public void setColumnColor(int column)
             {
-            // The argument is overwritten, so the marker shown always follows FlowLevel and not
-            // the value passed in. Only levels 0 to 2 have a marker; any other level hides all
-            // three.
-            column = _flowLevel;
+            // Only columns 0 to 2 have a marker; any other value hides all three.
             btnColindex0.Visible = false;
             btnColindex1.Visible = false;
             btnColindex2.Visible = false;
@@ -225,7 +221,7 @@ namespace BelreVex
             panel3.Top = lblDate.Top + lblDate.Height + 10;
 
             // lbluserDate
-            lbluserDate.Left = lblDate.Left + lbluserDate.Width + 10;
+            lbluserDate.Left = lblDate.Left + lblDate.Width + 10;
             lbluserDate.Top = lblDate.Top;
 
             // lblUser
@@ -312,9 +308,8 @@ namespace BelreVex
                 newHeight = this.ClientSize.Height - 10 - txtPrevText.Top;
                 }
             if (newHeight < minTextSize) txtPrevText.Height = minTextSize; else txtPrevText.Height = newHeight;
-            // Math.Abs keeps the height positive whatever the relative tops are. With tops 0 and
-            // 66 and a height of 22, the result is |0 - 66 + 22 + 6| = 38.
-            panelQuestion.Height = Math.Abs(panelQuestion.Top - txtPrevText.Top + txtPrevText.Height + 6);
+            // txtPrevText sits inside panelQuestion, so the strip ends 6 px below the text box.
+            panelQuestion.Height = txtPrevText.Top + txtPrevText.Height + 6;
             }
 
         public void ShowStatus(string statusText, Color color)
@@ -446,6 +441,8 @@ namespace BelreVex
 
         public void SetActualText(string user, string time)
             {
+            lblUser.Text = user;
+            lbluserDate.Text = time;
             }
 
         public void ActivateText()

@@ -1,0 +1,37 @@
+using System;
+using System.Windows.Forms;
+
+namespace BwStart
+    {
+    /// <summary>
+    /// The start program: hosts one screen of the suite, docked on a plain Form. The first
+    /// argument picks it: "flow" = BelreVex.BwSmallFlowAll.
+    /// </summary>
+    static class Program
+        {
+        [STAThread]
+        static int Main(string[] args)
+            {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            string screen = args.Length > 0 ? args[0] : "";
+            Control view;
+            switch (screen)
+                {
+                case "flow":
+                    view = new BelreVex.BwSmallFlowAll();
+                    break;
+                default:
+                    Console.Error.WriteLine("usage: BwStart flow");
+                    return 1;
+                }
+            Form host = new Form();
+            host.Text = view.GetType().Name;
+            host.ClientSize = view.Size;
+            view.Dock = DockStyle.Fill;
+            host.Controls.Add(view);
+            Application.Run(host);
+            return 0;
+            }
+        }
+    }
