@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using CommonTransfer.Security;
 using BwWrapper.dk.valnetix.ws;
 
 namespace BwWrapper
@@ -312,7 +311,7 @@ namespace BwWrapper
                         // cleared above, this branch is reached only when isLocked is true.
                         if (meta.locked != isLocked)
                         {
-                            _valnetix.SetFileLock(ProjectNumber, FileId, meta.locked, "eSAM");
+                            _valnetix.SetFileLock(ProjectNumber, FileId, isLocked, "eSAM");
                         }
                     }
                 }
@@ -416,7 +415,8 @@ namespace BwWrapper
         /// <summary>
         /// Searches the project for each entry in Files and raises one progress event per match.
         /// Each match carries a BwFileHelper whose meta20 is set to "Equal" or "Different" against
-        /// the local checksum. Entries with no match raise one event with maxCount 0.
+        /// the local checksum. Entries with no match raise one event with maxCount 0. The search
+        /// ends with a Finished event, or an Error event when the login is refused.
         /// </summary>
         public void BWSearchFiles(string UserName, string Password, string ProjectNumber, string ProjectName, ArrayList Files, bool CheckDateFrom,
                               DateTime MinDate, bool CheckDateTo, DateTime MaxDate, BackgroundWorker bg)
@@ -427,7 +427,11 @@ namespace BwWrapper
 
             _valnetix = new ValneTixBLL(ValneTixBLL.EndPoint);
             string Status = "";
-            _valnetix.Login(UserName, Password, ref Status);
+            if (!_valnetix.Login(UserName, Password, ref Status))
+            {
+                OnProgressChange(new ProgressEventArgs(0, 0, 0, "", "", 0, null, "Search") { ProgressStatus = ProgressState.Error, NumberOfFiles = 0, Msg = Status });
+                return;
+            }
             BwMetods bwf = new BwMetods();
             BwEnums bwe = new BwEnums();
 
@@ -604,6 +608,7 @@ namespace BwWrapper
                     OnProgressChange(e);
                 }
             }
+            OnProgressChange(new ProgressEventArgs(100, Files.Count, Files.Count, "", "", 0, null, "Search") { ProgressStatus = ProgressState.Finished, NumberOfFiles = Files.Count });
             _valnetix.Logout();
         }
         /// <summary>
@@ -1346,6 +1351,8 @@ namespace BwWrapper
             }
         }
 
+        public enum ProgressState { InProgress, Finished, Error }
+
         /// <summary>
         /// Progress data for one step. _type holds the stage text, such as "Search", "Download
         /// Started", "Upload Started" or "ShowProgress", which handlers can use to tell events
@@ -1364,6 +1371,15 @@ namespace BwWrapper
             /// </summary>
             public BwFileHelper BW_fileinfo = new BwFileHelper();
             public string _type = "";
+            /// <summary>
+            /// Read by the search handler: each match comes as InProgress with NumberOfFiles -1,
+            /// the end as Finished (or Error, with Msg) carrying the count of searched entries.
+            /// </summary>
+            public ProgressState ProgressStatus = ProgressState.InProgress;
+            public int NumberOfFiles = -1;
+            public int IntValue = 0;
+            public string Msg = "", StringValue = "", StringValue2 = "";
+            public BwFileHelper BwFile { get { return BW_fileinfo ?? new BwFileHelper(); } }
             public ProgressEventArgs(int PrgValue, int PrgCount, int MaxCount, string Previewfile, string FullPath, int FolderCount, BwFileHelper BW_Fileinfo, string ProsessType)
             {
                 prgValue = PrgValue;

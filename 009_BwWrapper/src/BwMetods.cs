@@ -15,6 +15,15 @@ namespace BwWrapper
 {
     public class BwMetods
     {
+        /// <summary>
+        /// Status of a local file in a files grid; New marks a file made locally and not yet
+        /// uploaded.
+        /// </summary>
+        public enum LocalFileStatus { New }
+        /// <summary>
+        /// The status text of the last BW_DownloadFile on this object.
+        /// </summary>
+        public string LastOutput = "";
         //***********************************************************************************************************************************
         public static int CompareFileDates(DateTime LocalFile, DateTime BwTime)
         {
@@ -183,6 +192,7 @@ namespace BwWrapper
             finally
             {
                 valnetix.Logout();
+                LastOutput = DowLoadStatus;
             }
             return filepath;
         }

@@ -1,4 +1,3 @@
-using BwGrapichWrapper;
 using System;
 
 namespace BwWrapper

@@ -1,4 +1,3 @@
-using BwGridBusinessLayer;
 using System;
 using System.Collections.Generic;
 using System.Linq;

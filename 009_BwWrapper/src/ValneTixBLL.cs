@@ -45,7 +45,7 @@ namespace BwWrapper
 
         public ValneTixBLL(string endPoint)
         {
-            endPoint = ValneTixBLL.EndPoint;
+            ValneTixBLL.EndPoint = endPoint;
         }
 
 
@@ -134,21 +134,23 @@ namespace BwWrapper
 				_password = password;
 				isLog = true;
 				// Any reply other than the exact text "200 OK" counts as refused; the reply
-				// becomes Reason and the stored credentials are cleared, but the client is kept.
+				// becomes Reason, and the stored credentials and the client are dropped.
 				if (logStatus != "200 OK") // "200 OK"
 				{
 					Reason = logStatus;
 					_username = "";
 					_password = "";
 					isLog = false;
+					_valnetixWS = null;
 				}
 			}
 			catch (Exception ex)
 			{
 				var exMess = ex.Message;
 				// On an exception Reason gets the message and false is returned; the client built
-				// by DoStartup is kept.
+				// by DoStartup is dropped.
 				Reason = exMess;
+				_valnetixWS = null;
 			}
 			return isLog;
 		}

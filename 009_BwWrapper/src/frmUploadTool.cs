@@ -1,12 +1,10 @@
 using BwWrapper.dk.valnetix.ws;
-using IntegratorHelper;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
-using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
 
 namespace BwWrapper
 {
@@ -16,6 +14,20 @@ namespace BwWrapper
     /// </summary>
     public class BwFileHelper
     {
+        /// <summary>
+        /// Set on an entry that a search handler shows whatever its progress state.
+        /// </summary>
+        public bool DisplayInBwFileHelper { get; set; }
+        /// <summary>
+        /// The extension of fileName without the dot, e.g. "rvt" for "house.rvt".
+        /// </summary>
+        public string filetype
+        {
+            get
+            {
+                return (Path.GetExtension(this._fileName) ?? "").TrimStart('.');
+            }
+        }
         private long _version = 0;
         private DateTime _created = new DateTime();
         public List<BwFileHelper> Xrefs

@@ -1,12 +1,11 @@
-using BwWrapper;
 using BwWrapper.dk.valnetix.ws;
 
-namespace BwLocateAndAnalyse
+namespace BwWrapper
 {
     /// <summary>
     /// Default FolderId is 0 and BwDirPath is empty, never null; BwDir starts null until assigned.
     /// </summary>
-    class BwFolderInfo
+    public class BwFolderInfo
     {
 
         public int FolderId
