@@ -15,9 +15,9 @@ public static class ExtensionMethods
     }
 
     /// <summary>
-    /// Always sets true; unlike the grid overload this is not an extension method.
+    /// Always sets true.
     /// </summary>
-    public static void DoubleBuffered(Control control)
+    public static void DoubleBuffered(this Control control)
     {
 
         typeof(Control).InvokeMember("DoubleBuffered",

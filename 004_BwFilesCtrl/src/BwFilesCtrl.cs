@@ -447,7 +447,7 @@ namespace BwFilesCtrl
             if (fsClient == null)
             {
                 BasicHttpsBinding HttpsBinding = new BasicHttpsBinding();
-                EndpointAddress Address = new EndpointAddress("https://tips.example/tips_wcf/ServiceTFM.svc/ssl");
+                EndpointAddress Address = new EndpointAddress(RegistryHelper.GetSetting2("Software\\CyvovoMibeRo\\Valnetix\\Common\\", "Services", "Tips", "https://tips.example/tips_wcf/ServiceTFM.svc/ssl"));
 
                 try
                 {

@@ -144,7 +144,7 @@ namespace BwIntegrator
             if (fsClient == null)
             {
                 BasicHttpBinding Bp = new BasicHttpBinding();
-                EndpointAddress ep = new EndpointAddress("http://203.0.113.10/tips_wcf/ServiceTFM.svc/basic");
+                EndpointAddress ep = new EndpointAddress(RegistryHelper.GetSetting2("Software\\CyvovoMibeRo\\Valnetix\\Common\\", "Services", "TipsBasic", "http://203.0.113.10/tips_wcf/ServiceTFM.svc/basic"));
                 try
                 {
                     fsClient = new ServiceTFMClient(Bp, ep);

@@ -90,7 +90,7 @@ namespace CyriTec
             {
 
                 BasicHttpsBinding binding = new BasicHttpsBinding();
-                EndpointAddress address = new EndpointAddress("https://code2.fenrilio.no/tips_wcf/ServiceTFM.svc/ssl");
+                EndpointAddress address = new EndpointAddress(RegistryHelper.GetSetting2("Software\\CyvovoMibeRo\\Valnetix\\Common\\", "Services", "Tips", "https://code2.fenrilio.no/tips_wcf/ServiceTFM.svc/ssl"));
                 try
                 {
                     fsClient = new ServiceTFMClient(binding, address);

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using Bw_Common;
 
 namespace MibeRoWs
 {
@@ -28,7 +29,7 @@ namespace MibeRoWs
 			{
 				
 				BasicHttpsBinding binding = new BasicHttpsBinding();
-				EndpointAddress endpointEndpoint = new EndpointAddress("https://services.example/tips_wcf/ServiceTFM.svc/ssl");
+				EndpointAddress endpointEndpoint = new EndpointAddress(RegistryHelper.GetSetting2("Software\\CyvovoMibeRo\\Valnetix\\Common\\", "Services", "Tips", "https://services.example/tips_wcf/ServiceTFM.svc/ssl"));
 
 				try
 				{
