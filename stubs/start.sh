@@ -25,7 +25,9 @@ setting() { settings+="k.SetValue(\"$1\", \"$2\"); "; }
 # start NAME PORT COMMAND...: (re)starts one stand-in, logging to $run/NAME.log.
 start() {
     local name=$1 port=$2; shift 2
-    [ -f "$run/$name.pid" ] && kill "$(cat "$run/$name.pid")" 2>/dev/null || true
+    if [ -f "$run/$name.pid" ] && kill "$(cat "$run/$name.pid")" 2>/dev/null; then
+        for _ in $(seq 50); do (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null || break; sleep 0.2; done
+    fi
     nohup "$@" >"$run/$name.log" 2>&1 &
     echo $! >"$run/$name.pid"
     for _ in $(seq 50); do (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null && return 0; sleep 0.2; done
@@ -42,25 +44,12 @@ start controller 8080 python3 "$here/ControllerService/controller.py" 8080 "$run
 tls 8443 8080
 setting Controller "https://127.0.0.1:8443/DociaWS/services/controller"
 
-# WebDav: the WebDAV host of 001 with its sign-in, open and site pages, files in $run/webdav; plain http 8082.
-start webdav 8082 python3 "$here/WebDav/webdav.py" 8082 "$run/webdav"
-setting WebDavHost "http://127.0.0.1:8082/dav"
-setting WebDavAuth "http://127.0.0.1:8082/main/auth"
-setting WebDavOpen "http://127.0.0.1:8082/main/open"
-setting WebDavSite "http://127.0.0.1:8082/"
-
 # Tips: the TIPS licence and usage service (010 IServiceTFM), refusing every check; the log and info calls
 # it receives go to $run/tips-received.txt; https 8444 -> http 8081.
 start tips 8081 python3 "$here/TipsService/server.py" 8081 "$run"
 tls 8444 8081
 setting Tips "https://127.0.0.1:8444/tips_wcf/ServiceTFM.svc/ssl"
 setting TipsBasic "http://127.0.0.1:8081/tips_wcf/ServiceTFM.svc/basic"
-
-# ProjectService: the project service (004 IBWService) with the metadata templates of templates.json;
-# https 8446 -> http 8083.
-start projectservice 8083 python3 "$here/ProjectService/projectservice.py" 8083
-tls 8446 8083
-setting ProjectService "https://127.0.0.1:8446/BWService.svc"
 
 # --- end of stand-ins ---
 
