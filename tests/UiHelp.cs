@@ -7,6 +7,16 @@ namespace Tests
     /// <summary>Reaches the private controls and handlers of a control, and hosts it on a shown Form.</summary>
     static class UiHelp
         {
+        /// <summary>
+        /// A control made on a test thread would install the WinForms synchronization context there, and
+        /// under Mono a service call on a thread with that context and no message loop never returns.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void NoWinFormsContext()
+            {
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            }
+
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         public static T Get<T>(object o, string name)
@@ -29,4 +39,11 @@ namespace Tests
             return f;
             }
         }
+    }
+
+namespace System.Runtime.CompilerServices
+    {
+    /// <summary>The compiler's marker for a module initializer, which net48 lacks.</summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    sealed class ModuleInitializerAttribute : Attribute { }
     }
