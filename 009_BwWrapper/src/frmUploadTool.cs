@@ -14,20 +14,6 @@ namespace BwWrapper
     /// </summary>
     public class BwFileHelper
     {
-        /// <summary>
-        /// Set on an entry that a search handler shows whatever its progress state.
-        /// </summary>
-        public bool DisplayInBwFileHelper { get; set; }
-        /// <summary>
-        /// The extension of fileName without the dot, e.g. "rvt" for "house.rvt".
-        /// </summary>
-        public string filetype
-        {
-            get
-            {
-                return (Path.GetExtension(this._fileName) ?? "").TrimStart('.');
-            }
-        }
         private long _version = 0;
         private DateTime _created = new DateTime();
         public List<BwFileHelper> Xrefs
@@ -751,6 +737,23 @@ namespace BwWrapper
         private string _uploadedBy = "";
         private bool _addUserLock = false;
 
+        /// <summary>
+        /// Set on an entry that a search handler shows whatever its progress state.
+        /// </summary>
+        public bool DisplayInBwFileHelper { get; set; }
+        /// <summary>
+        /// The extension of fileName without the dot, e.g. "rvt" for "house.rvt".
+        /// </summary>
+        public string filetype
+        {
+            get
+            {
+                return (Path.GetExtension(this._fileName) ?? "").TrimStart('.');
+            }
+            // Always derived from fileName; the setter only lets CommonCmd.CopyBwFileHelper copy
+            // every property.
+            set { }
+        }
     }
     public class ClsUpDownWorker
     {
