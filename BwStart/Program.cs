@@ -5,7 +5,7 @@ namespace BwStart
     {
     /// <summary>
     /// The start program: hosts one screen of the suite, docked on a plain Form. The first
-    /// argument picks it: "flow" = BelreVex.BwSmallFlowAll.
+    /// argument picks it: "webdav" = CyriTec.CyriTecView, "flow" = BelreVex.BwSmallFlowAll.
     /// </summary>
     static class Program
         {
@@ -14,15 +14,19 @@ namespace BwStart
             {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            BwWrapper.ValneTixBLL.EndPoint = Bw_Common.RegistryHelper.GetSetting2("Software\\CyvovoMibeRo\\Valnetix\\Common\\", "Services", "Controller", BwWrapper.ValneTixBLL.EndPoint);
             string screen = args.Length > 0 ? args[0] : "";
             Control view;
             switch (screen)
                 {
+                case "webdav":
+                    view = new CyriTec.CyriTecView();
+                    break;
                 case "flow":
                     view = new BelreVex.BwSmallFlowAll();
                     break;
                 default:
-                    Console.Error.WriteLine("usage: BwStart flow");
+                    Console.Error.WriteLine("usage: BwStart webdav|flow");
                     return 1;
                 }
             Form host = new Form();

@@ -44,6 +44,13 @@ start controller 8080 python3 "$here/ControllerService/controller.py" 8080 "$run
 tls 8443 8080
 setting Controller "https://127.0.0.1:8443/DociaWS/services/controller"
 
+# WebDav: the WebDAV host of 001 with its sign-in, open and site pages, files in $run/webdav; plain http 8082.
+start webdav 8082 python3 "$here/WebDav/webdav.py" 8082 "$run/webdav"
+setting WebDavHost "http://127.0.0.1:8082/dav"
+setting WebDavAuth "http://127.0.0.1:8082/main/auth"
+setting WebDavOpen "http://127.0.0.1:8082/main/open"
+setting WebDavSite "http://127.0.0.1:8082/"
+
 # Tips: the TIPS licence and usage service (010 IServiceTFM), refusing every check; the log and info calls
 # it receives go to $run/tips-received.txt; https 8444 -> http 8081.
 start tips 8081 python3 "$here/TipsService/server.py" 8081 "$run"

@@ -62,7 +62,7 @@ namespace CyriTec
         {
             InitializeComponent();
             SetUpUploadGrid();
-           
+            frmUp = new FrmWsUploader();
         }
 
         /// <summary>
@@ -191,7 +191,7 @@ namespace CyriTec
             _manualExpand = false;
 
             InitView();
-            hostFld.Text = HOST_URL;
+            hostFld.Text = RegistryHelper.GetSetting2("Software\\CyvovoMibeRo\\Valnetix\\Common\\", "Services", "WebDavHost", HOST_URL);
 
             webdavFilesView.DoubleBuffered();
         }
@@ -771,8 +771,8 @@ namespace CyriTec
 
 
 
-                // foreach node in first level of document element
-                foreach (XmlNode nd in doc.DocumentElement.ChildNodes)
+                // foreach node in first level of document (the response element)
+                foreach (XmlNode nd in doc.ChildNodes)
                 {
 
 
@@ -1181,7 +1181,7 @@ namespace CyriTec
 
         private void btnOpenWs_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("https://www.autocadws.com");
+            System.Diagnostics.Process.Start(RegistryHelper.GetSetting2("Software\\CyvovoMibeRo\\Valnetix\\Common\\", "Services", "WebDavSite", "https://www.autocadws.com"));
         }
 
         private void btnStop_Click(object sender, EventArgs e)

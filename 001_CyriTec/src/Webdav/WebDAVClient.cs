@@ -103,17 +103,18 @@ namespace Webdav
                 // for the "WS" namespace.
                 xmlNsManager.AddNamespace("WSNS", "WS");
                 
-                // Hrefs are compared with the URL-decoded request address. An href matches only
-                // when it is the same absolute URL in decoded form.
+                // Hrefs are URL-decoded and compared with the URL-decoded request address. An href
+                // matches only when it is the same absolute URL in decoded form.
                 string destURI = HttpUtility.UrlDecode(request.Address.AbsoluteUri);
                 foreach (XmlNode childNode in doc.DocumentElement.ChildNodes)
                 {
                     string childItemHref = getProperty(childNode, xmlNsManager, "d:href");
+                    string decodedHref = HttpUtility.UrlDecode(childItemHref);
                     // The folder's own entry is left out of the list, and only its href is
                     // reported. The three forms allow a trailing slash on either side.
-                    if (childItemHref == destURI ||
-                       childItemHref == destURI + "/" ||
-                       childItemHref + "/" == destURI)
+                    if (decodedHref == destURI ||
+                       decodedHref == destURI + "/" ||
+                       decodedHref + "/" == destURI)
                     {
                         currentFolderHref = childItemHref;
                         continue;
@@ -497,16 +498,14 @@ namespace Webdav
                         using(FileStream fileStream = new FileStream(requestState.uploadFilePath, FileMode.Open, FileAccess.Read))
                         {
                             // The file is copied in 4096-byte chunks, so a large file is never
-                            // held in memory whole. The last pass writes zero bytes and ends the
-                            // loop.
+                            // held in memory whole. The loop ends at the first empty read, which
+                            // is not written.
                             byte[] buffer = new Byte[4096];
                             int bytesRead = 0;
-                            do
+                            while ((bytesRead = fileStream.Read(buffer, 0, buffer.Length)) > 0)
                             {
-                                bytesRead = fileStream.Read(buffer, 0, buffer.Length);
                                 postStream.Write(buffer, 0, bytesRead);
                             }
-                            while (bytesRead > 0);
                         }
                     }
                 }

@@ -4,6 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
+using Bw_Common;
 
 namespace WebdavSample.WebdavManager
 {
@@ -14,8 +15,8 @@ namespace WebdavSample.WebdavManager
     /// </summary>
     class OpenInWSHandler
     {
-        const string AUTHENTICATE_URL = "https://www.autocadws.com/main/auth";
-        const string OPEN_IN_WS_URL = "https://www.autocadws.com/main/open";
+        readonly string AUTHENTICATE_URL = RegistryHelper.GetSetting2("Software\\CyvovoMibeRo\\Valnetix\\Common\\", "Services", "WebDavAuth", "https://www.autocadws.com/main/auth");
+        readonly string OPEN_IN_WS_URL = RegistryHelper.GetSetting2("Software\\CyvovoMibeRo\\Valnetix\\Common\\", "Services", "WebDavOpen", "https://www.autocadws.com/main/open");
         private string _relativePath;
 
         public OpenInWSHandler()
