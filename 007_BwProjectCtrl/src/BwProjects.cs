@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using BwWrapper;
+using Bw_Common;
 
 namespace BwProjectCtrl
 {
@@ -454,10 +455,10 @@ namespace BwProjectCtrl
 				_valnetix.Logout();
 				if(pd != null)
 				{
-                    BwWrapper.dk.valnetix.ws.DirVW ES = DoesFolderExist(nodeTag.ProjectNumber, pd, dirName);
-                    // The rename happens only if no sibling of the folder's own subfolders has the
-                    // new name. The check runs against pd's children, not against its siblings.
-                    if (ES == null)
+                    BwWrapper.dk.valnetix.ws.DirVW ES = DoesFolderExist(nodeTag.ProjectNumber, new BwWrapper.dk.valnetix.ws.DirVW { id = pd.parentHierarchyNode }, dirName);
+                    // The rename happens only if no sibling of the folder has the new name; the
+                    // folder itself may match, so a change only in case goes ahead.
+                    if (ES == null || ES.id == pd.id)
                     {
                         _valnetix.Login(_userName, _password, ref LoginRet);
                         pd.title = dirName;
@@ -617,9 +618,8 @@ namespace BwProjectCtrl
 				{
 					string nodeFName = di.FullName;
 					// Gives the parent of the created path. Example: "C:\P\Docs\New" gives
-					// "C:\P\Docs". A path with no backslash makes LastIndexOf return -1 and
-					// Substring throw.
-					string rFName = ReasonFoldername.Substring(0, ReasonFoldername.LastIndexOf(@"\"));
+					// "C:\P\Docs".
+					string rFName = Path.GetDirectoryName(ReasonFoldername);
 					if(nodeFName.Equals(rFName, StringComparison.CurrentCultureIgnoreCase))
 					{
 						if(node.Nodes.Count == 0)
@@ -1058,8 +1058,9 @@ namespace BwProjectCtrl
 				{
 					fileSystemWatcher1.EnableRaisingEvents = false;
 					// Setting Path to a missing directory throws. Raising is turned off first, so
-					// a failure leaves the watcher stopped.
-					fileSystemWatcher1.Path = pd+"\\";
+					// a failure leaves the watcher stopped. The path has no trailing "\\",
+					// which Mono on Linux would take as part of the folder name.
+					fileSystemWatcher1.Path = pd;
 					fileSystemWatcher1.EnableRaisingEvents = true;
 				}
 				catch(Exception)
@@ -1418,8 +1419,11 @@ namespace BwProjectCtrl
 			nnTag.IsProject = false;
 
 			// The key is built from a child count and may repeat among siblings. Nothing looks
-			// nodes up by this key.
-			if(node.Parent != null)
+			// nodes up by this key. Under the override layout CreateFileList passes no parent
+			// node, and a local-only folder becomes a root node like the online ones.
+			if(node == null)
+				NextNode = dbTreeView1.Nodes.Add("X"+dbTreeView1.Nodes.Count.ToString(), CurDir.Name, 3, 2);
+			else if(node.Parent != null)
 			   NextNode = node.Nodes.Add("X"+node.Parent.Nodes.Count.ToString(), CurDir.Name, 3, 2);
 			else
 				NextNode = node.Nodes.Add("X"+node.Nodes.Count.ToString(), CurDir.Name, 3, 2);
@@ -1809,7 +1813,7 @@ namespace BwProjectCtrl
 			int UserStatus=0;
             // The setting is read as text; a value that is not "True" or "False" makes
             // Convert.ToBoolean throw.
-            string elevenstr = RegistryHelper.GetSetting2("Software\\JalbeRia\\Valnetix\\Common\\", "Synchronization", "ShowSyncToWindow", "True");
+            string elevenstr = RegistryHelper.GetSetting2("Software\\CyvovoMibeRo\\Valnetix\\Common\\", "Synchronization", "ShowSyncToWindow", "True");
 			if(Convert.ToBoolean(elevenstr))
                 MyFilename = Bw_Common.CommonCmd.GetUserSelectionFileDialog(false, 1, nodeTag, UserName, "Synchronization", ref UserStatus, UserLng, null, true, 0, "", "");
 			else
@@ -1896,12 +1900,12 @@ namespace BwProjectCtrl
 				SyncFrm.ProjectDir = MyFilename;
 				SyncFrm.UserName = _userName;
 				SyncFrm.Password = _password;
-                elevenstr = RegistryHelper.GetSetting2("Software\\JalbeRia\\Valnetix\\Common\\", "Synchronization", "NumberOfLocalVersions", "0");
+                elevenstr = RegistryHelper.GetSetting2("Software\\CyvovoMibeRo\\Valnetix\\Common\\", "Synchronization", "NumberOfLocalVersions", "0");
                 // The setting must be numeric, or Convert.ToInt32 throws.
                 SyncFrm.Backups =Convert.ToInt32(elevenstr);
-                elevenstr = RegistryHelper.GetSetting2("Software\\JalbeRia\\Valnetix\\Common\\", "Synchronization", "KeepBWDateTime", "True");
+                elevenstr = RegistryHelper.GetSetting2("Software\\CyvovoMibeRo\\Valnetix\\Common\\", "Synchronization", "KeepBWDateTime", "True");
 				SyncFrm.KeepBWDateTime = Convert.ToBoolean(elevenstr);
-                elevenstr = RegistryHelper.GetSetting2("Software\\JalbeRia\\Valnetix\\Common\\", "Synchronization", "UseMD5Hash", "True");
+                elevenstr = RegistryHelper.GetSetting2("Software\\CyvovoMibeRo\\Valnetix\\Common\\", "Synchronization", "UseMD5Hash", "True");
 				SyncFrm.CheckMD5Hash = Convert.ToBoolean(elevenstr);
 				DirectoryInfo di = new DirectoryInfo(InitDir);
 				if(di.Exists == false)
@@ -3065,7 +3069,8 @@ namespace BwProjectCtrl
 		}
 		/// <summary>
 		/// The watcher raises its events on the UI thread through SynchronizingObject, so the tree
-		/// can be changed here directly.
+		/// can be changed here directly. It watches the catalog of the project of AddTopProject,
+		/// the first root (TopNode is only the first visible node).
 		/// </summary>
 		private void fileSystemWatcher1_Changed(object sender, System.IO.FileSystemEventArgs e)
 		{
@@ -3076,7 +3081,7 @@ namespace BwProjectCtrl
 			}
 			else
 			{
-				if(dbTreeView1.TopNode != null)RefreshStatusInAllNodes(dbTreeView1.TopNode.Nodes, 1, _localProjectDir, e.FullPath, e.ChangeType.ToString(), false);
+				if(dbTreeView1.TopNode != null)RefreshStatusInAllNodes(dbTreeView1.Nodes[0].Nodes, 1, _localProjectDir, e.FullPath, e.ChangeType.ToString(), false);
 			}
 		}
 
@@ -3089,7 +3094,7 @@ namespace BwProjectCtrl
 			}
 			else
 			{
-				if(dbTreeView1.TopNode != null)RefreshStatusInAllNodes(dbTreeView1.TopNode.Nodes, 1, _localProjectDir, e.FullPath, e.ChangeType.ToString(), false);
+				if(dbTreeView1.TopNode != null)RefreshStatusInAllNodes(dbTreeView1.Nodes[0].Nodes, 1, _localProjectDir, e.FullPath, e.ChangeType.ToString(), false);
 			}
 		}
 
@@ -3102,7 +3107,7 @@ namespace BwProjectCtrl
 			}
 			else
 			{
-				if(dbTreeView1.TopNode != null)RefreshStatusInAllNodes(dbTreeView1.TopNode.Nodes, 1, _localProjectDir, e.FullPath, e.ChangeType.ToString(), false);
+				if(dbTreeView1.TopNode != null)RefreshStatusInAllNodes(dbTreeView1.Nodes[0].Nodes, 1, _localProjectDir, e.FullPath, e.ChangeType.ToString(), false);
 			}
 		}
 
@@ -3115,7 +3120,7 @@ namespace BwProjectCtrl
 			}
 			else
 			{
-				if(dbTreeView1.TopNode != null)RefreshStatusInAllNodes(dbTreeView1.TopNode.Nodes, 1, _localProjectDir, e.FullPath, e.ChangeType.ToString(), false);
+				if(dbTreeView1.TopNode != null)RefreshStatusInAllNodes(dbTreeView1.Nodes[0].Nodes, 1, _localProjectDir, e.FullPath, e.ChangeType.ToString(), false);
 			}
 		}
 

@@ -882,7 +882,10 @@ namespace BwProjectCtrl
                         if (rbSmall.Checked)
                             myThumbnail = Image.GetThumbnailImage(Image.Width/4, Image.Height/4, myCallback, IntPtr.Zero);
 
-                        myThumbnail.Save(targetPath + targetFileName);
+                        // Saved through a managed stream, so that the "\" path resolves under Mono
+                        // too (its GDI+ takes a file name literally); a thumbnail is saved as PNG.
+                        using (FileStream fs = File.Create(targetPath + targetFileName))
+                            myThumbnail.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
 
 
                         lblCnt.Text = "#(" + cnt + ") Uploading - [" + targetFileName + "]";
@@ -941,6 +944,15 @@ namespace BwProjectCtrl
             var Lockmetadata = new MetadataVW();
             string msg = "";
             bool ok = bwsync.New_UploadeFile(localfilepath + @"\" + fileName, projectnumber, folderid, ref msg, 0, ref Metadata, DateTime.Now, false, ref Lockmetadata, true);
+            // The upload sends blank metadata, so the mapped capture values are saved onto the
+            // uploaded file afterwards; the lookup by name in the folder gives its id.
+            DateTime bwTime = DateTime.Now;
+            bwsync.New_IsFileEqual(projectnumber, folderid, localfilepath, fileName, ref Lockmetadata, ref bwTime, 0, 0, bwTime, false);
+            if (msg == "200 OK" && Lockmetadata.filesId != 0)
+            {
+                Metadata.filesId = Lockmetadata.filesId;
+                _valnetix.SetMetaData(Metadata);
+            }
         }
         /// <summary>
         /// Copies one mapped value into the matching metadata property, chosen by the field name
