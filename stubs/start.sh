@@ -58,6 +58,12 @@ tls 8444 8081
 setting Tips "https://127.0.0.1:8444/tips_wcf/ServiceTFM.svc/ssl"
 setting TipsBasic "http://127.0.0.1:8081/tips_wcf/ServiceTFM.svc/basic"
 
+# ProjectService: the project service (004 IBWService) with the metadata templates of templates.json;
+# https 8446 -> http 8083.
+start projectservice 8083 python3 "$here/ProjectService/projectservice.py" 8083
+tls 8446 8083
+setting ProjectService "https://127.0.0.1:8446/BWService.svc"
+
 # --- end of stand-ins ---
 
 csharp -e "var k = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(\"Software\\\\CyvovoMibeRo\\\\Valnetix\\\\Common\\\\\\\\Services\"); $settings k.Close();" >/dev/null

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using BwWrapper;
 using BwWrapper.dk.valnetix.ws;
+using Bw_Common;
 
 
 namespace BwFilesCtrl

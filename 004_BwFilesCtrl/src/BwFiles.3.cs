@@ -14,34 +14,6 @@ namespace BwFilesCtrl
 {
 	public partial class BwFiles : System.Windows.Forms.UserControl
 	{
-		private System.Windows.Forms.DataGridView dataGridView1;
-		public bool ActAsDropClient { get; set; }
-		public bool AvaitingRefresh;
-		private string LocalUserConectedPath;
-		private bool InternalFunctionActive = false;
-		private ArrayList UnplacedFilesAll = new ArrayList();
-		private Dictionary<int, BwWrapper.BwFileHelper> BwLoadedFilesDict;
-		private List<BwWrapper.BwFileHelper> CopyedFiles;
-
-		public string InitFolderLocal;
-		public int Backups;
-		public bool KeepBWDateTime;
-		public bool CheckMD5Hash;
-		public bool CheckTime;
-		public string LogFilename;
-
-		// Sproginformation properties
-		private ArrayList UserLng;
-		private string _userName;
-		private string _password;
-		private bool _allowUploadFiles = true;
-		private ProjectNodeTag ActivPrNode;	
-		private string _nodeText = "";
-
-		public string _fullNodePath = "";
-		private string _BWfullNodePath = "";
-
-		private bool isInEditMode = false;
 
 		//--------------------------------------------------------------------------------
 		public void DoSelectAndDownloadFiles(bool ShowSelectionWindow, bool showFilterBox)
@@ -54,7 +26,7 @@ namespace BwFilesCtrl
 			CopyedFiles = GetSelectedFilesFromGrid(dataGridView1, false, false, false, true, false, ref FilteredFiles);
 
 			bool multipleLocalFolders = false;
-			string b = RegistryHelper.GetSetting2(RegistryHelper.GetCommonPath(), "Files", "ShowOpenFilesWindow", "False");
+			string b = RegistryHelper.GetSetting2(@"Software\CyvovoMibeRo\Valnetix\Common\", "Files", "ShowOpenFilesWindow", "False");
 
 			if (ShowSelectionWindow) b = "True";
 

@@ -13,7 +13,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Json;
 using System.Windows.Forms;
-using XRefDialog.XRef;
 
 namespace BwFilesCtrl
 {
@@ -43,7 +42,7 @@ namespace BwFilesCtrl
                     int TotalFilesize = 0; // to adjust the Uploadtimer
                     ArrayList FilesList = new ArrayList();
                     CopyedFiles = GetSelectedFilesFromGrid(dataGridView1, true, true, ref TotalFilesize, ref FilesList);
-                    DoSelectAndUploadFiles(CopyedFiles, TotalFilesize);
+                    DoSelectAndUploadFiles(CopyedFiles, TotalFilesize, true);
                     break;
                 case "OpenFile":
                     DoOpenSelectedFiles();
@@ -126,7 +125,7 @@ namespace BwFilesCtrl
                     // Rename works on the first selected row only; with no selection,
                     // SelectedRows[0] throws.
                     DataGridViewRow myRow = dataGridView1.SelectedRows[0];
-                    DataGridViewCell cell0 = myRow.Cells["fileid"];
+                    DataGridViewCell cell0 = myRow.Cells[2];
                     int ConID = (int)cell0.Value;
                     BwFileHelper virkbwf = new BwFileHelper();
                     // TryGetValue sets virkbwf to null when the id is not in the dictionary, so
@@ -245,11 +244,11 @@ namespace BwFilesCtrl
                     string Userinfo = "";
                     // A separate login session is opened just for this download and closed right
                     // after it.
-                    dcls._valnetix.Login(UserName, Password, out Userinfo);
+                    dcls._valnetix.Login(UserName, Password, ref Userinfo);
                     BwWrapper.BwMetods meths = new BwWrapper.BwMetods();
                     string TempFolder = meths.GetLocalFilesCatalog("", "\\Downloads\\Files", true, true);
                     string ErrorMsgg = "";
-                    string NewDownloadfile = dcls.New_DownloadFile(ActivPrNode.ProjectNumber, (long)FolderId, (long)FileId, System.DateTime.Now, TempFolder, ref ErrorMsgg, "", 0);
+                    string NewDownloadfile = dcls.New_DownloadFile(ActivPrNode.ProjectNumber, FolderId, FileId, System.DateTime.Now, TempFolder, ref ErrorMsgg, "", 0, false, false, 0);
                     dcls._valnetix.Logout();
                     dcls._valnetix = null;
                     System.IO.FileInfo temF2 = new System.IO.FileInfo(NewDownloadfile);
@@ -313,7 +312,7 @@ namespace BwFilesCtrl
                 case "ShowReferenceFiles":
                     CopyedFiles = GetSelectedFilesFromGrid(dataGridView1, true, false, true, false);
                     if (CopyedFiles.Count == 0) break;
-                    XRefDialog.XRef.FrmXrefs IIXrefFrm = new XRefDialog.XRef.FrmXrefs();
+                    FrmXrefs IIXrefFrm = new FrmXrefs();
                     IIXrefFrm.SetWsTipsConnection(Appname, UserWnTipsId);
                     IIXrefFrm.SetLanguage(Bw_Common.CommonCmd.GetLanguageValue("Reference Files", "BwReferenceFiles", "FormText", UserLng), UserLng);
                     IIXrefFrm._MainNode = ActivPrNode.Name;
@@ -429,7 +428,7 @@ namespace BwFilesCtrl
                         int ky = (int)ddd.Key;
                         BwFileHelper bwc = (BwFileHelper)ddd.Value;
                         // Only loaded files of the active project are passed to the export.
-                        if (bwc.projectnumber == ProjectPropertyDefaults.Instance.ActivePrNode.ProjectNumber)
+                        if (bwc.projectnumber == ActivPrNode.ProjectNumber)
                             PFiles.Add(bwc);
                     }
 

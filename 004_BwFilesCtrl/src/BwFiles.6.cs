@@ -16,8 +16,6 @@ using Microsoft.Win32;
 using Bw_Common;
 
 using BwWrapper;
-using BwWrapper.MibeRoWs;
-using BwWrapper.Tips;
 using BwWrapper.dk.valnetix.ws;
 
 using System.Reflection;
@@ -680,7 +678,7 @@ namespace BwFilesCtrl
                 // Uploads report their own list, which replaces CopyedFiles. With nothing uploaded
                 // the method returns here, and UpDownDone is not raised.
                 CopyedFiles = e.completedFiles;
-                if (CopyedFiles.Count == 0) return;
+                if (CopyedFiles.Count == 0) { InternalFunctionActive = false; return; }
                 foreach (BwFileHelper aFile in CopyedFiles)
                 {
                     string logStr = "";

@@ -63,7 +63,7 @@ namespace BwFilesCtrl
 			dataGridView1.EditMode = DataGridViewEditMode.EditProgrammatically;
 			dBfields.Clear();
 			System.ServiceModel.BasicHttpsBinding binding = new System.ServiceModel.BasicHttpsBinding();
-			System.ServiceModel.EndpointAddress remoteAddress = new System.ServiceModel.EndpointAddress("https://wcf.projectservice.example/BWService.svc");
+			System.ServiceModel.EndpointAddress remoteAddress = new System.ServiceModel.EndpointAddress(RegistryHelper.GetSetting2(@"Software\CyvovoMibeRo\Valnetix\Common\", "Services", "ProjectService", "https://wcf.projectservice.example/BWService.svc"));
 			bwws = new BwFilesCtrl.IBWService.BWServiceClient(binding, remoteAddress);
 			if (bwws == null)
 			{
@@ -546,7 +546,7 @@ namespace BwFilesCtrl
 				if (!ActivProjektNode.IsProject)
 				{
 					_valnetix.Login(UserName, Password, ref errMsg2);
-					files = _valnetix.GetFilesFromDirectory(ActivProjektNode.ProjectNumber, ActivProjektNode.Id, EntireHierarchy: false, ref errMsg);
+					files = _valnetix.GetFilesFromDirectory(ActivProjektNode.ProjectNumber, ActivProjektNode.Id, false, ref errMsg);
 					_valnetix.Logout();
 				}
 				label2.Visible = false;
@@ -822,7 +822,7 @@ namespace BwFilesCtrl
 				loadedFile.localfilepath = confirmedFolder;
 			}
 			loadedFile.LocalfilepathConfirmed = confirmedFolder;
-			BwLoadedFilesDict.Add(LastAddedIndex, loadedFile);
+			BwLoadedFilesDict.Add((int)row["DbId"], loadedFile);
 			lblFilterInfo.Text = lblFilterInfo.Tag.ToString() + HiddenFilesAdded.ToString();
 			// This returns the row count after the add. It returns -1 when the file is skipped or
 			// filtered out.

@@ -1,4 +1,5 @@
 using BwWrapper;
+using Bw_Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

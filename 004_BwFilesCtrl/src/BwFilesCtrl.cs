@@ -6,7 +6,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using NoLock;
 using BwWrapper;
 using BwWrapper.dk.valnetix.ws;
 using Bw_Common;
@@ -54,7 +53,6 @@ namespace BwFilesCtrl
         private ValneTixBLL _valnetix;
         private ValneTixBLL _valnetixTemp;
         private DataGridViewPrinter MyDataGridViewPrinter;
-        private FrmMetaData frmedit;
         private string currentCellValue;
 
         private ServiceTFMClient fsClient = null;

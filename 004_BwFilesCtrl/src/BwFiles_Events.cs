@@ -340,6 +340,9 @@ namespace BwFilesCtrl
             // Marks the formatted row as active, so whatever row was formatted last becomes the
             // row shown in the tooltip.
             DataGridViewRow rw = dataGridView1.Rows[e.RowIndex];
+            // Mono rebinds a grid filled before its window existed, and formats rows while it removes
+            // the columns: without the key column there is nothing to colour.
+            if (rw.Cells.Count < 3) return;
             ActiveBW_Row = rw;
             DataGridViewCell c = rw.Cells[2];
             // Column 2 holds the integer key into BwLoadedFilesDict; a non-int value in that cell
