@@ -5,7 +5,8 @@ namespace BwStart
     {
     /// <summary>
     /// The start program: hosts one screen of the suite, docked on a plain Form. The first
-    /// argument picks it: "webdav" = CyriTec.CyriTecView, "flow" = BelreVex.BwSmallFlowAll.
+    /// argument picks it: none = the integrator (BwIntegrator.ValnetixCtrl), "webdav" =
+    /// CyriTec.CyriTecView, "flow" = BelreVex.BwSmallFlowAll.
     /// </summary>
     static class Program
         {
@@ -19,6 +20,11 @@ namespace BwStart
             Control view;
             switch (screen)
                 {
+                case "":
+                    BwIntegrator.ValnetixCtrl integrator = new BwIntegrator.ValnetixCtrl();
+                    integrator.ApplicationName = "BwIntegrator";
+                    view = integrator;
+                    break;
                 case "webdav":
                     view = new CyriTec.CyriTecView();
                     break;
@@ -26,7 +32,7 @@ namespace BwStart
                     view = new BelreVex.BwSmallFlowAll();
                     break;
                 default:
-                    Console.Error.WriteLine("usage: BwStart webdav|flow");
+                    Console.Error.WriteLine("usage: BwStart [webdav|flow]");
                     return 1;
                 }
             Form host = new Form();

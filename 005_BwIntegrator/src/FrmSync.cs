@@ -12,6 +12,8 @@ using System.IO;
 using Bw_Common;
 using BwFilesCtrl;
 using BwWrapper;
+using Crc32 = Force.Crc32.Crc32Algorithm;
+using FrmSetupSync = BwProjectCtrl.FrmSyncSetup;
 
 namespace BwIntegrator
 {
@@ -598,10 +600,10 @@ namespace BwIntegrator
                 BwMetods dm  = new BwMetods();
                 double Kb = 0;
                 //Login
-                _valnetix = new ValneTixBLL();
+                _valnetix = new ValneTixBLL(ValneTixBLL.EndPoint);
                 string strError = "";
                 _valnetix.Login(this.UserName, this.Password,
-                                 out strError);
+                                 ref strError);
                 bool BeginLoop = true;
                 int funrLoopCnt = 0;
                 int TmpIndex = 0;
@@ -673,7 +675,7 @@ namespace BwIntegrator
 
                                 res = dm.BW_UploadeFile(this.UserName, this.Password, dotNetFI.FullName,
                                                 bwf.projectnumber, bwf.folderid, "",
-                                                this.CheckMD5Hash, this.CheckTime, out strOutPut);
+                                                this.CheckMD5Hash, this.CheckTime, ref strOutPut);
 
                                 FileInfo LocFileinfo = new FileInfo(bwf.localfilepath);
 
@@ -729,7 +731,7 @@ namespace BwIntegrator
                                 {
                                     // The session is closed after every upload row. This runs
                                     // whether or not the local file existed.
-                                    _valnetix.Close();
+                                    _valnetix.Logout();
                                 }
                                 catch { }
                             }
@@ -753,7 +755,7 @@ namespace BwIntegrator
                             strRes= dm.BW_DownloadFile(this.UserName, this.Password,
                                                             bwf.projectnumber, bwf.folderid, bwf.fileid, bwf.created,
                                                             CommonCmd.StripLastBackSpace(nextItem.SubItems[9].Text),
-                                                            out strOutPut, CommonCmd.StripLastBackSpace(nextItem.SubItems[9].Text),
+                                                            ref strOutPut, CommonCmd.StripLastBackSpace(nextItem.SubItems[9].Text),
                                                             this.Backups, this.CheckMD5Hash, this.CheckTime, this.KeepBWDateTime, this.HideBackupFiles, "");
 
                             // After the download, any copy of the same name under the Backup

@@ -77,7 +77,7 @@ namespace BwIntegrator
       // An empty template name leaves the current grid layout as it is.
       if(templateFile != "")  
       {
-        bwFiles1.SetupGrid(comSett + "\\BW_Templates\\" + templateFile, localFilesHome);  // Setup the grid filtertest
+        bwFiles1.SetupGrid(comSett + "\\BW_Templates\\" + templateFile, localFilesHome, e.snodeTag.ProjectNumber);  // Setup the grid filtertest
       }
       // Setup folder tree
       bwFolders.Password = bwProjects.Password;
@@ -132,7 +132,7 @@ namespace BwIntegrator
         templateFile = bwFiles1.GetTemplate(comSett + "\\BW_Templates\\Bw-Templates-Configuration.Xml", e.snodeTag.ProjectNumber);
       }
       string localFilesHome = Bw_Common.CommonCmd.GetLocalProjectCatalog("ValnetixProjects", e.snodeTag.ProjectNumber, "");
-      if(templateFile != "") bwFiles1.SetupGrid(comSett + "\\BW_Templates\\" + templateFile, localFilesHome);  // Setup the grid filtertest
+      if(templateFile != "") bwFiles1.SetupGrid(comSett + "\\BW_Templates\\" + templateFile, localFilesHome, e.snodeTag.ProjectNumber);  // Setup the grid filtertest
       //
       string LicType = "LICENSE-KEY-PLACEHOLDER";
       bwFiles1.LicNrToOpen = LicType;
@@ -239,7 +239,7 @@ namespace BwIntegrator
       // The zip must be closed before it is queued for upload, so that its central directory is
       // written.
       zip.Close();
-      FrmSearchSync frm = new FrmSearchSync();
+      BwLocateAndAnalyse.FrmPlaceFiles frm = new BwLocateAndAnalyse.FrmPlaceFiles();
       frm.SetLanguage( Bw_Common.CommonCmd.GetLanguageValue("Send to Valnetix", "BwReferenceFiles", "FormText", UserLng), UserLng);
       frm.AddFilesToQue(ZipFileName, "ZIP");
       frm.Password = bwProjects.Password;

@@ -632,7 +632,7 @@ namespace BwIntegrator
                 // Requires a selected project node in bwProjects, whose Tag must be a
                 // ProjectNodeTag.
                 if (lvFileSearch.SelectedItems.Count == 0) return;
-                FrmSearchSync frmSync = new FrmSearchSync();
+                BwLocateAndAnalyse.FrmPlaceFiles frmSync = new BwLocateAndAnalyse.FrmPlaceFiles();
                 frmSync.SetLanguage(CommonCmd.GetLanguageValue("Send to Valnetix", "BwReferenceFiles", "FormText", UserLng), UserLng);
                 int z = 0;
                 foreach (ListViewItem lvBw in lvFileSearch.SelectedItems)

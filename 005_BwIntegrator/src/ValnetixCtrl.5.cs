@@ -531,7 +531,7 @@ namespace BwIntegrator
 
 
 
-                FrmSearchSync fss = new FrmSearchSync();
+                BwLocateAndAnalyse.FrmPlaceFiles fss = new BwLocateAndAnalyse.FrmPlaceFiles();
                 fss.SetLanguage(CommonCmd.GetLanguageValue("Send to Valnetix", "BwReferenceFiles", "FormText", UserLng), UserLng);
 
                 i = 0;

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using BwIntegrator.Properties;
 using BwWrapper;
 using BwWrapper.dk.valnetix.ws;
 using BwLoginCtrl;
@@ -22,7 +21,6 @@ namespace BwIntegrator
 {
     public partial class ValnetixCtrl : UserControl
     {
-        private IContainer components = null;
         #region Private Variables
         ServiceTFMClient fsClient = null;
         // Share projects Information between MibeRo and BwIntegration
@@ -187,7 +185,7 @@ namespace BwIntegrator
 
         public void addFilesToValnetixRoom(ArrayList Files)
         {
-            FrmSearchSync FS = new FrmSearchSync();
+            BwLocateAndAnalyse.FrmPlaceFiles FS = new BwLocateAndAnalyse.FrmPlaceFiles();
             FS.SetLanguage(CommonCmd.GetLanguageValue("Send to Valnetix", "BwReferenceFiles", "FormText", UserLng), UserLng);
             for (int i = 0; i < Files.Count; i++)
             {
@@ -617,7 +615,7 @@ namespace BwIntegrator
                 request.sAcceptComm = "";
                 request.sAcceptTime = "";
                 TIPS_WCF.AcceptPayment result = new TIPS_WCF.AcceptPayment();
-                if (fsClient.InsertAcceptPayment(ref result, request))
+                if (fsClient.InsertAcceptPayment(out result, request))
                 {
                     string acceptComm = result.sAcceptComm;
                     TIPS_WCF.UserLog log = new TIPS_WCF.UserLog();

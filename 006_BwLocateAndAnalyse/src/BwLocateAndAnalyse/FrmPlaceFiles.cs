@@ -461,6 +461,7 @@ namespace BwLocateAndAnalyse
             // 
             // listView1
             // 
+            this.listView1.AllowDrop = true;
             this.listView1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.listView1.Location = new System.Drawing.Point(0, 0);
             this.listView1.Name = "listView1";
