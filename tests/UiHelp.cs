@@ -1,5 +1,8 @@
 using System;
+using System.ComponentModel;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace Tests
@@ -38,6 +41,29 @@ namespace Tests
             Application.DoEvents();
             return f;
             }
+        }
+
+    /// <summary>
+    /// The context a WinForms program gives its UI thread, for BackgroundWorker only (posts that come through an
+    /// AsyncOperation, also when xunit wraps this context): its progress and completion run on the UI thread, as
+    /// FrmFileUpDownBackWorker and the search expect. Everything else (Mono 6.8's web requests post their
+    /// continuations here) runs on the pool, or a service call made on the UI thread would wait for a
+    /// continuation that thread never runs.
+    /// </summary>
+    sealed class WorkersOnUi : SynchronizationContext
+        {
+        readonly Control ui;
+        public WorkersOnUi(Control ui) { this.ui = ui; }
+        static bool FromWorker() { return new System.Diagnostics.StackTrace().GetFrames().Any(f => f.GetMethod()?.DeclaringType == typeof(AsyncOperation)); }
+        public override void Post(SendOrPostCallback d, object state)
+            {
+            if (FromWorker()) ui.BeginInvoke(d, state); else ThreadPool.QueueUserWorkItem(_ => d(state));
+            }
+        public override void Send(SendOrPostCallback d, object state)
+            {
+            if (FromWorker() && ui.InvokeRequired) ui.Invoke(d, state); else d(state);
+            }
+        public override SynchronizationContext CreateCopy() { return this; }
         }
     }
 

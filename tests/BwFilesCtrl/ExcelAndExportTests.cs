@@ -16,6 +16,7 @@ using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using Microsoft.Win32;
 using Xunit;
+using static Tests.Demo;
 using static Tests.UiHelp;
 
 namespace Tests
@@ -329,8 +330,6 @@ namespace Tests
     [Collection("Bw_Common")]
     public class ExcelAndExportGridTests : IDisposable
         {
-        const string User = "demo", Pw = "demo", Pn = "P-1001", PName = "Demo project";
-        static readonly string Setup = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Valnetix\BW_Setup\";
         readonly string dir = Path.Combine(Path.GetTempPath(), "BwExport" + Guid.NewGuid().ToString("N"));
         readonly string root;
         readonly List<IDisposable> kept = new List<IDisposable>();
@@ -346,24 +345,13 @@ namespace Tests
         public ExcelAndExportGridTests()
             {
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);
-            ValneTixBLL.EndPoint = (string)Registry.CurrentUser.OpenSubKey(Keep.Common + "Services").GetValue("Controller");
-            foreach (string[] v in new[] { new[] { "Configuration", "Folder" }, new[] { "Files", "ShowExtendedFiledata" }, new[] { "Filter", "Enabled" },
-                new[] { "Filter", "Hide" }, new[] { "Login", "UseNorwegianServer" } })
+            foreach (string[] v in new[] { new[] { "Files", "ShowExtendedFiledata" }, new[] { "Filter", "Enabled" }, new[] { "Filter", "Hide" }, new[] { "Login", "UseNorwegianServer" } })
                 kept.Add(new Keep(Keep.Common + v[0], v[1]));
-            foreach (string f in new[] { "ProjectInfo.Txt", "SyncFilesFilter.Txt", "Bw_ExcelPair-" + Pn + " .Txt" })
+            foreach (string f in new[] { "SyncFilesFilter.Txt", "Bw_ExcelPair-" + Pn + " .Txt" })
                 kept.Add(new Keep(Setup + f));
             root = Path.Combine(dir, "root");
-            Directory.CreateDirectory(root);
-            RegistryHelper.SaveSetting2(Keep.Common, "Configuration", "Folder", dir);
+            bw = Demo.Start(dir, root, kept);
             File.Delete(Setup + "SyncFilesFilter.Txt");
-            var info = CommonCmd.ReadProjectInfo();
-            info.RemoveAll(p => p.ProjectId == Pn);
-            info.Add(new ProjectInfo(PName, Pn, root, false));
-            CommonCmd.WriteProjectInfo(info);
-
-            bw = new ValneTixBLL(ValneTixBLL.EndPoint);
-            string reason = "";
-            Assert.True(bw.Login(User, Pw, ref reason), reason);
             t = bw.MakeFileDirectory(Pn, new DirVW { title = "X" + Guid.NewGuid().ToString("N").Substring(0, 10), parentHierarchyNode = bw.GetTopDirectory(Pn).id });
             Directory.CreateDirectory(Path.Combine(root, t.title));
             foreach (string name in new[] { "remote.txt", "same.txt", "changed.txt" })
@@ -384,19 +372,7 @@ namespace Tests
 
         void List()
             {
-            // GetFilesFromBW for the folder from its licence check on (BwFiles.cs:480-563).
-            SetField("_nodeText", t.title);
-            ctl._fullNodePath = t.title;
-            SetField("_BWfullNodePath", PName + "\\" + t.title);
-            ctl.SetActivProjektNode(new ProjectNodeTag { Id = t.id, Name = PName, ProjectNumber = Pn, Title = t.title });
-            ctl.InitFolderLocal = CommonCmd.StripLastBackSpace(ctl.MainInitFolderLocal);
-            ValneTixBLL session = Get<ValneTixBLL>(ctl, "_valnetix");
-            string m = "";
-            session.Login(User, Pw, ref m);
-            FileVW[] files = session.GetFilesFromDirectory(Pn, t.id, false, ref m);
-            session.Logout();
-            ctl.ClearTable();
-            Call(ctl, "fillDbGrid", files, Get<List<BwDbFields>>(ctl, "dBfields"));
+            Demo.ListBehindTheCheck(ctl, new ProjectNodeTag { Id = t.id, Name = PName, ProjectNumber = Pn, Title = t.title }, t.title, t.title, PName + "\\" + t.title);
             }
 
         public void Dispose()
@@ -408,17 +384,7 @@ namespace Tests
             Directory.Delete(dir, true);
             }
 
-        void Upload(string file)
-            {
-            string status = "";
-            new BwMetods().BW_UploadeFile(User, Pw, file, Pn, t.id, "", false, false, ref status);
-            Assert.Equal("200 OK", status);
-            }
-
-        void SetField(string name, object value)
-            {
-            typeof(BwFiles).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(ctl, value);
-            }
+        void Upload(string file) { Demo.Upload(file, t.id); }
 
         DataGridView Grid { get { return Get<DataGridView>(ctl, "dataGridView1"); } }
 
