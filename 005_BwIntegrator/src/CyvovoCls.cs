@@ -38,7 +38,6 @@ namespace BwIntegrator
 
         private static FileType GetKnownType(string Ext)
         {
-            if (!Ext.StartsWith(".")) Ext = "." + Ext;
             foreach (FileType ft in KnownTypes)
             {
                 if (ft.Ext.Equals(Ext, StringComparison.CurrentCultureIgnoreCase)) return ft;

@@ -69,7 +69,7 @@ namespace BwIntegrator
             Text = FormText;
             bwFiles1.SetLanguage(UserLng);
             lblEmptyFolders.Text = CommonCmd.GetLanguageValue("Folders without files:", "BwShowAllFiles", "EmptyFolders", UserLng);
-            btnClose.Text = CommonCmd.GetLanguageValue("Close", "BwCommon", "btnClose", UserLng);
+            btnClose.Text = CommonCmd.GetLanguageValue("OK", "BwCommon", "btnOK", UserLng);
             ShowTotals();
         }
 
