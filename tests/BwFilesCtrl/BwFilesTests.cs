@@ -36,32 +36,7 @@ namespace Tests
         readonly BwFiles ctl;
         readonly Form host;
         readonly List<BwFiles.UpDownArgs> done = new List<BwFiles.UpDownArgs>();
-        readonly UiContext context = new UiContext();
-
-        /// <summary>
-        /// The UI thread's context for the transfer window's BackgroundWorker, but task continuations run on the
-        /// pool: Mono's web requests post theirs to the context, which a service call made on the UI thread would
-        /// wait for (UiHelp.NoWinFormsContext).
-        /// </summary>
-        sealed class UiContext : SynchronizationContext, IDisposable
-            {
-            readonly System.Collections.Concurrent.ConcurrentQueue<Action> queue = new System.Collections.Concurrent.ConcurrentQueue<Action>();
-            readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20 };
-            public UiContext()
-                {
-                timer.Tick += delegate { Action a; while (queue.TryDequeue(out a)) a(); };
-                timer.Start();
-                }
-            public override void Post(SendOrPostCallback d, object state)
-                {
-                if (d.Method.DeclaringType.Namespace == "System.Threading.Tasks")
-                    ThreadPool.QueueUserWorkItem(s => d(s), state);
-                else
-                    queue.Enqueue(() => d(state));
-                }
-            public override SynchronizationContext CreateCopy() { return this; }
-            public void Dispose() { timer.Dispose(); }
-            }
+        readonly SynchronizationContext context;
 
         public BwFilesTests()
             {
@@ -93,6 +68,7 @@ namespace Tests
             ctl.Password = Pw;
             host = Host(ctl);
             host.ClientSize = ctl.Size = new Size(900, 400);
+            context = new WorkersOnUi(host);
             SynchronizationContext.SetSynchronizationContext(context);
             ctl.SetupGrid(dir + "\\BW_Templates\\" + ctl.GetTemplate(dir + "\\BW_Templates\\Bw-Templates-Configuration.Xml", Pn), root, Pn);
             }
@@ -100,7 +76,6 @@ namespace Tests
         public void Dispose()
             {
             SynchronizationContext.SetSynchronizationContext(null);
-            context.Dispose();
             host.Dispose();
             bw.Logout();
             foreach (IDisposable k in kept)
