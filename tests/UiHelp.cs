@@ -32,6 +32,17 @@ namespace Tests
             return o.GetType().GetMethod(name, All).Invoke(o, args);
             }
 
+        /// <summary>Runs the message loop until ready() holds or the seconds are up.</summary>
+        public static void Pump(Func<bool> ready, int seconds)
+            {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!ready() && DateTime.Now < end)
+                {
+                Application.DoEvents();
+                Thread.Sleep(20);
+                }
+            }
+
         public static Form Host(Control c)
             {
             Form f = new Form();

@@ -65,6 +65,12 @@ namespace Tests
             return s;
             }
 
+        /// <summary>Answers Yes to every message box (an OK box closes too), recording its text in texts when given.</summary>
+        public static OnShown Yes(List<string> texts = null)
+            {
+            return new OnShown("MessageBoxForm", f => { texts?.Add(UiHelp.Get<string>(f, "msgbox_text")); f.DialogResult = DialogResult.Yes; });
+            }
+
         public void Dispose() { timer.Dispose(); }
         }
     }

@@ -134,17 +134,6 @@ namespace Tests
             Call(ctl, "Menuitem_MouseUp", item, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             }
 
-        static void Pump(Func<bool> ready)
-            {
-            for (int i = 0; i < 1200 && !ready(); i++)
-                {
-                Application.DoEvents();
-                Thread.Sleep(50);
-                }
-            }
-
-        static OnShown Yes() { return new OnShown("MessageBoxForm", f => f.DialogResult = DialogResult.Yes); }
-
         [Fact]
         public void SetsUpTheGridFromTheProjectTemplate()
             {
@@ -199,12 +188,12 @@ namespace Tests
             Grid.FirstDisplayedCell = Grid[0, 0];
             File.Delete(Path.Combine(local, "local.txt"));
             Call(ctl, "fileSystemWatcher1_Deleted", Get<FileSystemWatcher>(ctl, "fileSystemWatcher1"), new FileSystemEventArgs(WatcherChangeTypes.Deleted, root + "\\", t.title + "\\local.txt"));
-            Pump(() => !Statuses().ContainsKey("local.txt"));
+            Pump(() => !Statuses().ContainsKey("local.txt"), 60);
             Assert.False(Statuses().ContainsKey("local.txt"));
             File.Copy(Path.Combine(dir, "changed.txt"), Path.Combine(local, "changed.txt"), true);
             Directory.CreateDirectory(Path.Combine(local, "sub"));
             Call(ctl, "folderSystemWatcher_Created", Get<FileSystemWatcher>(ctl, "folderSystemWatcher"), new FileSystemEventArgs(WatcherChangeTypes.Created, root + "\\", t.title + "\\sub"));
-            Pump(() => Statuses()["changed.txt"] == "Equal");
+            Pump(() => Statuses()["changed.txt"] == "Equal", 60);
             Assert.Equal("Equal", Statuses()["changed.txt"]);
             Assert.Equal(new[] { "changed.txt", "remote.txt", "same.txt" }, Statuses().Keys.OrderBy(n => n));
             }
@@ -219,7 +208,7 @@ namespace Tests
             using (new OnShown("FrmSyncToQuest", f => Call(f, "Finish", 1)))
                 {
                 Menu("Download");
-                Pump(() => done.Count > 0);
+                Pump(() => done.Count > 0, 60);
                 Assert.Equal(new[] { "<1> local file(s )skipped." }, boxes.Messages);
                 }
             Assert.Equal("DownLoadDone", done.Single().reason);
@@ -255,7 +244,7 @@ namespace Tests
             using (new OnShown("FrmSelectFilesToUpload", f => Get<Button>(f, "btnUpload").PerformClick()))
                 {
                 Menu("Upload");
-                Pump(() => done.Any(e => e.reason == "UploadDone"));
+                Pump(() => done.Any(e => e.reason == "UploadDone"), 60);
                 }
             Assert.Equal(new[] { "changed.txt", "local.txt", "remote.txt", "same.txt" }, Online());
             Assert.Equal(new[] { "local.txt" }, listed);
@@ -269,12 +258,12 @@ namespace Tests
             ListT();
             string outside = Write(dir, "dropped.txt", "from outside");
             var listed = new List<string>();
-            using (Yes())
+            using (OnShown.Yes())
             using (SharedFiles(listed))
                 {
                 var e = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { outside }), 0, 10, 10, DragDropEffects.Copy, DragDropEffects.Copy);
                 Call(ctl, "dataGridView1_DragDrop", Grid, e);
-                Pump(() => done.Any(x => x.reason == "UploadDone"));
+                Pump(() => done.Any(x => x.reason == "UploadDone"), 60);
                 }
             Assert.Equal("UploadStarted", done.First().reason);
             Assert.Contains("dropped.txt", Online());
@@ -292,7 +281,7 @@ namespace Tests
             using (new OnShown("FrmSelectFilesToUpload", f => Get<Button>(f, "btnUpload").PerformClick()))
                 {
                 Call(ctl, "dataGridView1_KeyDown", Grid, new KeyEventArgs(Keys.Control | Keys.V));
-                Pump(() => done.Any(x => x.reason == "UploadDone"));
+                Pump(() => done.Any(x => x.reason == "UploadDone"), 60);
                 }
             Assert.Contains("pasted.txt", Online());
             Assert.Equal(new[] { "pasted.txt" }, listed);
@@ -317,7 +306,7 @@ namespace Tests
             using (OnShown.MessageBoxes())
                 {
                 Call(ctl, "dataGridView1_CellDoubleClick", Grid, new DataGridViewCellEventArgs(1, Row("remote.txt").Index));
-                Pump(() => done.Count > 0);
+                Pump(() => done.Count > 0, 60);
                 }
             Assert.Equal("DownLoadDone", done.Single().reason);
             Assert.Equal("only online", File.ReadAllText(Path.Combine(local, "remote.txt")));
@@ -358,7 +347,7 @@ namespace Tests
             Assert.Equal("Local", Statuses()["renamed.txt"]);
 
             Select("renamed.txt", "same.txt");
-            using (Yes())
+            using (OnShown.Yes())
                 Menu("DeleteLocalFiles");
             Assert.False(File.Exists(Path.Combine(local, "renamed.txt")));
             Assert.False(File.Exists(Path.Combine(local, "same.txt")));
@@ -379,7 +368,7 @@ namespace Tests
             using (OnShown.MessageBoxes())
                 {
                 Menu("CopyAsTemplate");
-                Pump(() => Clipboard.ContainsFileDropList());
+                Pump(() => Clipboard.ContainsFileDropList(), 60);
                 }
             Assert.Equal(new[] { "local.txt", "remote.txt" }, Clipboard.GetFileDropList().Cast<string>().Select(Path.GetFileName).OrderBy(n => n));
             Assert.False(Get<bool>(ctl, "InternalFunctionActive"));
@@ -399,7 +388,7 @@ namespace Tests
                 // The first activation resolves the references; Xvfb has no window manager to activate the dialog.
                 Call(f, "FrmXrefs_Activated", f, EventArgs.Empty);
                 TreeView tree = Get<TreeView>(f, "treeView1");
-                Pump(() => tree.Nodes.Count > 0 && tree.Nodes[0].Nodes.Count > 0);
+                Pump(() => tree.Nodes.Count > 0 && tree.Nodes[0].Nodes.Count > 0, 60);
                 foreach (TreeNode n in tree.Nodes)
                     nodes.AddRange(new[] { n.Text }.Concat(n.Nodes.Cast<TreeNode>().Select(c => c.Text)));
                 Call(f, "btnExit_Click", null, EventArgs.Empty);
@@ -415,7 +404,7 @@ namespace Tests
             {
             ListT();
             Select("remote.txt");
-            using (Yes())
+            using (OnShown.Yes())
             using (new OnShown("FrmEditProps", f =>
                 {
                 ComboBox docNo = f.Controls.OfType<ComboBox>().Single(c => c.Tag is FilePropertyBinder && ((FilePropertyBinder)c.Tag).OwningColumn == "docNo");
@@ -440,7 +429,7 @@ namespace Tests
             // A monitor view removes a file from the list and from the grid.
             ctl.ActAsMonitor = true;
             Select("remote.txt");
-            using (Yes())
+            using (OnShown.Yes())
                 Menu("RemoveFromMonitorlist");
             Assert.Equal(new[] { "same.txt" }, CommonCmd.ReadMonitorFiles(Pn).Cast<string>().Select(l => l.Split('\t')[0]));
             // (Mono drops a grid row without its table row, so which name the grid then shows is not asserted.)

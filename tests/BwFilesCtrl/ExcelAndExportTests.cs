@@ -57,12 +57,6 @@ namespace Tests
             return file;
             }
 
-        internal static void Pump(Func<bool> done)
-            {
-            DateTime end = DateTime.Now.AddSeconds(60);
-            while (!done() && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            }
-
         [Fact]
         public void PairingFindsTheHeaderRowAndReadsEachRowByTheMainColumn()
             {
@@ -207,7 +201,7 @@ namespace Tests
             FrmBackWorker worker = new FrmBackWorker();
             worker.Show();
             worker.DoRunnerGrid(cols, rows, new List<BwFileHelper>(), "", "", "Drawings", "P-1001\\Drawings", false);
-            Pump(() => Get<string>(worker, "reportFile") != "");
+            Pump(() => Get<string>(worker, "reportFile") != "", 60);
             string report = Get<string>(worker, "reportFile");
             IWorkbook wb;
             using (FileStream fs = File.OpenRead(report)) wb = new XSSFWorkbook(fs);
@@ -246,8 +240,7 @@ namespace Tests
         [Fact]
         public void ProjectTemplatesAreListedFromTheTemplatesFolder()
             {
-            // No WinForms SynchronizationContext for the service calls (see ExcelAndExportGridTests).
-            WindowsFormsSynchronizationContext.AutoInstall = false;
+            // No WinForms SynchronizationContext for the service calls (UiHelp.NoWinFormsContext).
             System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             ValneTixBLL.EndPoint = (string)Registry.CurrentUser.OpenSubKey(Keep.Common + "Services").GetValue("Controller");
             ValneTixBLL bll = new ValneTixBLL(ValneTixBLL.EndPoint);
@@ -337,10 +330,6 @@ namespace Tests
         readonly DirVW t;
         readonly BwFiles ctl;
         readonly Form host;
-
-        // Mono 6.8's web requests post their continuations to the thread's SynchronizationContext: with the
-        // WinForms one, a service call made on the UI thread waits for a continuation that thread never runs.
-        static ExcelAndExportGridTests() { WindowsFormsSynchronizationContext.AutoInstall = false; }
 
         public ExcelAndExportGridTests()
             {
@@ -472,10 +461,10 @@ namespace Tests
             Upload(jpg);
             List();
             Select("photo.jpg", "same.txt");
-            using (new OnShown("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
+            using (OnShown.Yes())
                 Menu("ExportListToExcel");
             FrmBackWorker worker = Application.OpenForms.OfType<FrmBackWorker>().Single();
-            ExcelAndExportTests.Pump(() => Get<string>(worker, "reportFile") != "");
+            Pump(() => Get<string>(worker, "reportFile") != "", 60);
             string report = Get<string>(worker, "reportFile");
             IWorkbook wb;
             using (FileStream fs = File.OpenRead(report)) wb = new XSSFWorkbook(fs);

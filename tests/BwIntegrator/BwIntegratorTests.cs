@@ -105,15 +105,6 @@ namespace Tests
 
         string[] Online(int folder) { string m = ""; return bw.GetFilesFromDirectory(Pn, folder, false, ref m).Select(f => f.name).OrderBy(s => s).ToArray(); }
 
-        static void Pump(Func<bool> ready)
-            {
-            for (int i = 0; i < 300 && !ready(); i++)
-                {
-                Application.DoEvents();
-                Thread.Sleep(50);
-                }
-            }
-
         /// <summary>Clicks the item at index of a context menu, as the lists of the control dispatch on MenuItem.Index.</summary>
         static void Menu(object o, string handler, int index)
             {
@@ -121,12 +112,6 @@ namespace Tests
             for (int i = 0; i <= index; i++)
                 m.MenuItems.Add(new MenuItem("-"));
             Call(o, handler, m.MenuItems[index], EventArgs.Empty);
-            }
-
-        /// <summary>Answers Yes to every message box (an OK box closes too) and records its text.</summary>
-        static OnShown Yes(List<string> texts = null)
-            {
-            return new OnShown("MessageBoxForm", f => { texts?.Add(Get<string>(f, "msgbox_text")); f.DialogResult = DialogResult.Yes; });
             }
 
         /// <summary>The metadata dialog an upload of 004 ends in: OK.</summary>
@@ -236,12 +221,12 @@ namespace Tests
             ctl.addFileToWaitingRoom(drop, "Host");
             ListView que = F<ListView>("lvQue");
             que.Items[0].Selected = true;
-            using (Yes())
+            using (OnShown.Yes())
             using (SharedFiles())
                 {
                 Point p = Tree(Folders).PointToScreen(new Point(n.Bounds.X + 4, n.Bounds.Y + 4));
                 Call(Folders, "dbTreeView1_DragDrop", Tree(Folders), new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { drop }), 0, p.X, p.Y, DragDropEffects.Copy, DragDropEffects.Copy));
-                Pump(() => que.Items.Count == 0);
+                Pump(() => que.Items.Count == 0, 15);
                 }
             Assert.Contains("drop" + id + ".txt", Online(t.id));
             Assert.Empty(que.Items);
@@ -300,7 +285,7 @@ namespace Tests
             Assert.Equal(new[] { "a.txt", "b.dwg" }, Texts(F<ListView>("lvPandG")).OrderBy(s => s));
             Menu(ctl, "lvQue_Click", 4);
             Assert.Equal(new[] { b, a }, Clipboard.GetFileDropList().Cast<string>().Select(Slash));
-            using (Yes())
+            using (OnShown.Yes())
                 Call(ctl, "lvQue_KeyDown", que, new KeyEventArgs(Keys.Delete));
             Assert.Equal(new[] { "c.txt" }, Texts(que));
             }
@@ -331,7 +316,7 @@ namespace Tests
             Assert.Equal("*.dwg", search.Items[0].Text);
             Call(ctl, "lvFileSearch_ColumnClick", search, new ColumnClickEventArgs(0));
             Assert.Equal("y.dwg", search.Items[0].Text);
-            using (Yes())
+            using (OnShown.Yes())
                 Call(ctl, "lvFileSearch_KeyDown", search, new KeyEventArgs(Keys.Delete));
             Assert.Empty(search.Items);
             }
@@ -362,7 +347,7 @@ namespace Tests
             foreach (ListViewItem i in F<ListView>("lvFileSearch").Items)
                 i.Selected = true;
             F<Button>("btnSok").PerformClick();
-            Pump(() => F<BackgroundWorker>("bg") == null);
+            Pump(() => F<BackgroundWorker>("bg") == null, 15);
             return F<ListView>("lvFileSearchResult");
             }
 
@@ -427,10 +412,10 @@ namespace Tests
             Directory.CreateDirectory(to);
             row(older).Selected = true;
             using (new OnShown("FrmSyncToQuest", f => { Get<TextBox>(f, "txtFolder").Text = to; Call(f, "Finish", 2); }))
-            using (Yes())
+            using (OnShown.Yes())
                 {
                 Menu(ctl, "lvFileSearchResult_Click", 0);
-                Pump(() => raised.Contains("Download"));
+                Pump(() => raised.Contains("Download"), 15);
                 }
             Assert.Equal(File.ReadAllText(same), File.ReadAllText(Path.Combine(to, Path.GetFileName(same))));
             Assert.Equal("the server's", File.ReadAllText(Path.Combine(to, Path.GetFileName(older))));
@@ -442,12 +427,12 @@ namespace Tests
             foreach (ListViewItem i in F<ListView>("lvFileSearch").Items)
                 i.Selected = i.Text == "same" + id + ".*";
             F<Button>("btnSok").PerformClick();
-            Pump(() => F<BackgroundWorker>("bg") == null);
+            Pump(() => F<BackgroundWorker>("bg") == null, 15);
             System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("chmod", "+x '" + same + "'") { UseShellExecute = false }).WaitForExit();
             string got = Path.Combine(dir, "opened.txt");
             row(same).Selected = true;
             Menu(ctl, "lvFileSearchResult_Click", 8);
-            Pump(() => File.Exists(got));
+            Pump(() => File.Exists(got), 15);
             Assert.Equal(same, Slash(File.ReadAllText(got).Trim()));
             }
 
@@ -459,7 +444,7 @@ namespace Tests
                 i.Selected = true;
             var boxes = new List<string>();
             string[][] queued = null;
-            using (Yes(boxes))
+            using (OnShown.Yes(boxes))
             using (new OnShown("FrmSync", f =>
                 {
                 queued = Get<ListView>(f, "listView1").Items.Cast<ListViewItem>().Select(i => new[] { i.Text, i.SubItems[1].Text }).ToArray();
@@ -483,7 +468,7 @@ namespace Tests
             string a = Write(dir, "send" + id + ".txt", "sent");
             ChooseProject();
             var queued = new List<string>();
-            using (Yes())
+            using (OnShown.Yes())
             using (SharedFiles())
             using (SendToT(queued))
                 ctl.addFilesToValnetixRoom(new ArrayList { new ArrayList { a, "Host" } });
@@ -518,7 +503,7 @@ namespace Tests
             F<TextBox>("txtZipFileName").Text = "pg" + id;
             F<TextBox>("txtDescription").Text = "Road package";
             var queued = new List<string>();
-            using (Yes())
+            using (OnShown.Yes())
             using (SharedFiles())
             using (SendToT(queued))
                 Call(ctl, "btnMakeZip_Click", null, EventArgs.Empty);
@@ -563,7 +548,7 @@ namespace Tests
             using (SharedFiles())
                 {
                 ctl.SaveFilesToBW(new ArrayList { a });
-                Pump(() => uploaded);
+                Pump(() => uploaded, 15);
                 }
             Assert.Contains(Path.GetFileName(a), Online(t.id));
             OpenT();
@@ -580,7 +565,7 @@ namespace Tests
             Assert.Equal(RegistryHelper.GetSetting2(Common, "Services", "TipsBasic", ""), F<ServiceTFMClient>("fsClient").Endpoint.Address.Uri.ToString());
             ctl.ShowaddFileToWaitingRoomToolTip(2);
             Assert.Equal("2", F<System.Windows.Forms.Timer>("timer1").Tag);
-            Pump(() => !F<System.Windows.Forms.Timer>("timer1").Enabled);
+            Pump(() => !F<System.Windows.Forms.Timer>("timer1").Enabled, 15);
             Assert.False(F<System.Windows.Forms.Timer>("timer1").Enabled);
             }
         }

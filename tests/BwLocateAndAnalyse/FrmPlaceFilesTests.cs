@@ -95,16 +95,12 @@ namespace Tests
         void Send()
             {
             frm.FilesIsSendt = false;
-            using (new OnShown("MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
+            using (OnShown.Yes())
             using (new OnShown("EditMetaSharedFiles", f => Call(f, "btnOK_Click", null, EventArgs.Empty)))
                 {
                 SynchronizationContext.SetSynchronizationContext(new WorkersOnUi(frm));
                 Call(frm, "btnOK_Click", null, EventArgs.Empty);
-                for (int i = 0; i < 200 && !frm.FilesIsSendt; i++)
-                    {
-                    Application.DoEvents();
-                    Thread.Sleep(50);
-                    }
+                Pump(() => frm.FilesIsSendt, 10);
                 }
             Assert.True(frm.FilesIsSendt);
             }

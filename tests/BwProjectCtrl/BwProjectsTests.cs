@@ -39,12 +39,6 @@ namespace Tests
         static readonly List<Form> answered = new List<Form>();
         static Exception failed;
 
-        /// <summary>
-        /// Mono 6.8's web requests post their continuations to the thread's SynchronizationContext: with the
-        /// WinForms one, a service call made on the UI thread waits for a continuation that thread never runs.
-        /// </summary>
-        static BwProjectsTests() { WindowsFormsSynchronizationContext.AutoInstall = false; }
-
         public BwProjectsTests()
             {
             SynchronizationContext.SetSynchronizationContext(null);
@@ -149,15 +143,6 @@ namespace Tests
             Call(ctl, handler, m.MenuItems[index], EventArgs.Empty);
             }
 
-        static void Pump(Func<bool> done)
-            {
-            for (int i = 0; i < 100 && !done(); i++)
-                {
-                Application.DoEvents();
-                Thread.Sleep(50);
-                }
-            }
-
         void Drop(TreeNode node, params string[] paths)
             {
             Point p = Tree.PointToScreen(new Point(node.Bounds.X + 4, node.Bounds.Y + 4));
@@ -216,14 +201,14 @@ namespace Tests
             Assert.NotNull(Child(n, "Gone"));
             Tree.TopNode = n;
             Directory.Delete(Path.Combine(local, "Gone"));
-            Pump(() => Child(n, "Gone") == null);
+            Pump(() => Child(n, "Gone") == null, 5);
             Assert.Null(Child(n, "Gone"));
             NewFolder(t.id, "B");
             ctl.RefreshAndRecreateSelectedFolderAndSubs();
             TreeNode b = Child(Tree.SelectedNode, "B");
             Assert.Equal("", b.ImageKey);
             Directory.CreateDirectory(Path.Combine(local, "B"));
-            Pump(() => b.ImageKey == "bim_directory_closed_mixed.png");
+            Pump(() => b.ImageKey == "bim_directory_closed_mixed.png", 5);
             Assert.Equal("bim_directory_closed_mixed.png", b.ImageKey);
             }
 

@@ -52,7 +52,7 @@ namespace Tests
 
         static void Until(Func<bool> done)
             {
-            for (int i = 0; i < 600 && !done(); i++) { Application.DoEvents(); Thread.Sleep(20); }
+            Pump(done, 12);
             Assert.True(done());
             }
 
