@@ -149,7 +149,15 @@ namespace CyriTec
                         UserLog ul = new UserLog();
                         ul.iCodeID = setCode.iID;
                         ul.sInfo = Action;
-                        fsClient.InsertLog(ul);
+                        try
+                        {
+                            fsClient.InsertLog(ul);
+                        }
+                        catch (System.Exception)
+                        {
+                            fsClient.Abort();
+                            fsClient = null;
+                        }
                     }
                             
                 }
@@ -611,7 +619,7 @@ namespace CyriTec
 
                                 msg = "";
 
-                                RefreshFolderByHref(webdavFilesView.TopNode.Name);
+                                RefreshFolderByHref(_rootNode.Name);
 
 
                             }
@@ -1098,7 +1106,7 @@ namespace CyriTec
 
 
             // Uploads always target the top node of the tree, whichever node is selected.
-            WebdavTreeNode node = webdavFilesView.TopNode as WebdavTreeNode;
+            WebdavTreeNode node = _rootNode;
             _fsOpDst = node.Info;
             _fsOpMode = FsOpMode.UPLOAD;
 
