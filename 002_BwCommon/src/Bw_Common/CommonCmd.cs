@@ -184,7 +184,7 @@ namespace Bw_Common
 			System.Reflection.PropertyInfo[] infos = type.GetProperties();
 
 			// First, read all the value from the old node instance.
-			for (int i=1;i<infos.Length;i++)
+			for (int i=0;i<infos.Length;i++)
 			{
 				System.Reflection.PropertyInfo pinfo=infos[i];
 				Type fieldType = pinfo.PropertyType;
