@@ -476,7 +476,8 @@ namespace BwFilesCtrl
 				System.Windows.Forms.DataGridViewSelectedCellCollection selCel = dataGridView1.SelectedCells;
 				foreach (System.Windows.Forms.DataGridViewCell dv in selCel)
 				{
-					rowList.Add(dataGridView1.Rows[dv.RowIndex]);
+					if (!rowList.Contains(dataGridView1.Rows[dv.RowIndex]))
+						rowList.Add(dataGridView1.Rows[dv.RowIndex]);
 				}
 			}
 			else
@@ -515,8 +516,8 @@ namespace BwFilesCtrl
 				int Fileid = (int)cell.Value;
 				BwFileHelper BwFile = new BwFileHelper();
 				// TryGetValue sets BwFile to null when the id is missing, which replaces the
-				// helper created above. The next line then dereferences it.
-				BwLoadedFilesDict.TryGetValue(Fileid, out BwFile);
+				// helper created above. Such a row is skipped.
+				if (!BwLoadedFilesDict.TryGetValue(Fileid, out BwFile)) continue;
 
 				// When there is no confirmed local path, the file is looked for under
 				// InitFolderLocal joined with the node path, the same folder a direct download
@@ -548,8 +549,9 @@ namespace BwFilesCtrl
 			RefillGrid();
 			
 			// After a refill that leaves no rows there is no cell to scroll back to. If fewer rows
-			// remain than before, the saved row index can be out of range.
+			// remain than before, the saved row index is moved to the last row.
 			if (dataGridView1.Rows.Count == 0) return;
+			if (replaceRow >= dataGridView1.Rows.Count) replaceRow = dataGridView1.Rows.Count - 1;
 			
 			//finaly replace
 			replace = this.dataGridView1[replaceColumn, replaceRow];
