@@ -333,6 +333,7 @@ namespace BwFilesCtrl
                 DataGridViewSelectedCellCollection SelCells = Dg.SelectedCells;
                 foreach (DataGridViewCell dgvCell in SelCells)
                 {
+                    if (SelRows.Contains(Dg.Rows[dgvCell.RowIndex])) continue;
                     SelRows.Add(Dg.Rows[dgvCell.RowIndex]);
                 }
             }
@@ -385,6 +386,7 @@ namespace BwFilesCtrl
                 
                 foreach (DataGridViewCell dgvCell in SelCells)
                 {
+                    if (SelRows.Contains(Dg.Rows[dgvCell.RowIndex])) continue;
                     SelRows.Add(Dg.Rows[dgvCell.RowIndex]);
                 }
             }
@@ -462,6 +464,7 @@ namespace BwFilesCtrl
 
                 foreach (DataGridViewCell dgvCell in SelCells)
                 {
+                    if (SelRows.Contains(Dg.Rows[dgvCell.RowIndex])) continue;
                     SelRows.Add(Dg.Rows[dgvCell.RowIndex]);
                 }
             }
@@ -505,6 +508,7 @@ namespace BwFilesCtrl
 
                 foreach (DataGridViewCell dgvCell in SelCells)
                 {
+                    if (SelRows.Contains(Dg.Rows[dgvCell.RowIndex])) continue;
                     SelRows.Add(Dg.Rows[dgvCell.RowIndex]);
                 }
             }
@@ -722,6 +726,7 @@ namespace BwFilesCtrl
 
                 foreach (DataGridViewCell dgvCell in SelCells)
                 {
+                    if (SelRows.Contains(Dg.Rows[dgvCell.RowIndex])) continue;
                     SelRows.Add(Dg.Rows[dgvCell.RowIndex]);
                 }
             }
@@ -760,11 +765,13 @@ namespace BwFilesCtrl
                         if (MarkInGrid) CurRow.Selected = false;
                         continue;
                     }
-                    // A "Valnetix Newest" row is deselected here but not counted or skipped, so it
-                    // is still returned. Line 657 selects it again when MarkInGrid is set.
+                    // A "Valnetix Newest" row is counted, deselected and skipped, so it is not
+                    // returned.
                     if (Status == "Valnetix Newest")
                     {
+                        FilteredFiles = FilteredFiles + 1;
                         if (MarkInGrid) CurRow.Selected = false;
+                        continue;
                     }
                     if (Status == "Valnetix")
                     {

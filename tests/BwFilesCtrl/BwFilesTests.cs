@@ -253,6 +253,24 @@ namespace Tests
             }
 
         [Fact]
+        public void DoesNotUploadOverANewerOnlineFile()
+            {
+            Upload(Write(dir, "stale.txt", "newer online"));
+            File.SetLastWriteTime(Write(local, "stale.txt", "older here"), DateTime.Now.AddHours(-1));
+            ListT();
+            Assert.Equal("Valnetix Newest", Statuses()["stale.txt"]);
+            Select("stale.txt");
+            using (SharedFiles(new List<string>()))
+            using (new OnShown("FrmUploadChoice", f => Call(f, "Choose", 2)))
+            using (new OnShown("FrmSelectFilesToUpload", f => Get<Button>(f, "btnUpload").PerformClick()))
+                {
+                Menu("Upload");
+                Pump(() => done.Any(e => e.reason == "UploadDone"), 10);
+                }
+            Assert.Equal(1, bw.GetFilesFromDirectory(Pn, t.id, false, ref Unused).Single(f => f.name == "stale.txt").version);
+            }
+
+        [Fact]
         public void UploadsADrop()
             {
             ListT();
