@@ -94,8 +94,9 @@ namespace BwFilesCtrl
 			{
 				bwws.BW_DoStartup();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show("Could not connect to the service.\n" + ex.Message);
 				return;
 			}
 			int templateId = bwws.GetProjectMetadataTemplateID(ProjectNumber, bwtoken);
