@@ -20,7 +20,7 @@ namespace BwFilesCtrl
         /// <summary>
         /// Reads audio tags through the Windows Shell details columns: 9 artist, 17 album, 10
         /// title, 19 track number. A path without a backslash makes Substring throw, since
-        /// LastIndexOf returns -1. An empty or non-numeric track column makes Int32.Parse throw.
+        /// LastIndexOf returns -1. An empty or non-numeric track column leaves the track number unset.
         /// </summary>
         public static MP3File ReadFileTags(string FileFullPath)
         {
@@ -43,7 +43,8 @@ namespace BwFilesCtrl
                 p.ArtistName = folder.GetDetailsOf(folderitem, 9);
                 p.AlbumName = folder.GetDetailsOf(folderitem, 17);
                 p.SongTitle = folder.GetDetailsOf(folderitem, 10);
-                p.TrackNumber = Int32.Parse(folder.GetDetailsOf(folderitem, 19));
+                int trackNumber;
+                if (Int32.TryParse(folder.GetDetailsOf(folderitem, 19), out trackNumber)) p.TrackNumber = trackNumber;
             }
 
             // release the COM objects.
@@ -123,14 +124,15 @@ namespace BwFilesCtrl
             if (file.ToLower().EndsWith("jpg") || file.ToLower().EndsWith("jpeg"))
             {
                 Image img = null;
+                System.IO.FileStream fs = null;
                 try
                 {
                     try
                     {
                         // Image.FromStream needs its stream to stay open for the life of the
-                        // image, so the stream is not wrapped in a using block. The Image is
-                        // disposed in finally.
-                        var fs = new System.IO.FileStream(file, FileMode.Open, FileAccess.Read);
+                        // image, so the stream is not wrapped in a using block. The Image and
+                        // the stream are disposed in finally.
+                        fs = new System.IO.FileStream(file, FileMode.Open, FileAccess.Read);
                         img = Image.FromStream(fs);
                     }
                     catch (Exception ex)
@@ -175,6 +177,7 @@ namespace BwFilesCtrl
                 finally
                 {
                     if (img != null) img.Dispose();
+                    if (fs != null) fs.Dispose();
                 }
 
             }
@@ -572,6 +575,7 @@ namespace BwFilesCtrl
 
                             int fIndex = 0;
                             //Create valid aragdrop list
+                            try
                             {
                                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                                 foreach (BwFileHelper fileHelperClone in CopyedFiles)
@@ -635,6 +639,16 @@ namespace BwFilesCtrl
                                     IsDragging = false;
                                     IsDraggingInAction = false;
                                 }
+                            }
+                            catch (Exception ex)
+                            {
+                                MessageBox.Show(ex.Message, "DragNDrop Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            }
+                            finally
+                            {
+                                System.Windows.Forms.Cursor.Current = Cursors.Default;
+                                IsDragging = false;
+                                IsDraggingInAction = false;
                             }
                             return;
                         }
