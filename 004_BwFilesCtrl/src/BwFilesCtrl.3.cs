@@ -82,6 +82,8 @@ namespace BwFilesCtrl
                 }
                 _valnetix.Logout();
             }
+            if (TemplatesDirectoryId != -1)
+                TemplateExists = true;
             // Nothing is added unless at least one template source exists. In that case the strip
             // is shown empty.
             if (TemplateExists)
