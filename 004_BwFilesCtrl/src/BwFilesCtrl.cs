@@ -493,7 +493,15 @@ namespace BwFilesCtrl
                         UserLog Log = new UserLog();
                         Log.iCodeID = UserCode.iID;
                         Log.sInfo = Action;
-                        fsClient.InsertLog(Log);
+                        try
+                        {
+                            fsClient.InsertLog(Log);
+                        }
+                        catch (System.Exception)
+                        {
+                            fsClient.Abort();
+                            fsClient = null;
+                        }
                     }
                 }
             }
@@ -563,7 +571,7 @@ namespace BwFilesCtrl
 
                 if (CompareStatus == "Upload" | CompareStatus == "Local Newest")
                 {
-                    if (CompareStatus == "Local")
+                    if (RowStatus == "Local")
                         CompareStatus = RowStatus;
                     else
                         CompareStatus = "";
@@ -803,7 +811,7 @@ namespace BwFilesCtrl
             List<DataGridViewRow> RowsSelectedWork = new List<DataGridViewRow>();
             ActiveBwItem = new BwFileHelper();
 
-            // This second pass drops only the rows with id -1 from the work list.
+            // This second pass drops the rows with id -1 or 0 from the work list.
             foreach (DataGridViewRow row in RowsSelected)
             {
                 DataGridViewCell cellId = row.Cells[2];
@@ -811,7 +819,7 @@ namespace BwFilesCtrl
 
                 BwLoadedFilesDict.TryGetValue(ActiveID, out ActiveBwItem);
 
-                if (ActiveBwItem.fileid != -1)
+                if (ActiveBwItem.fileid != -1 && ActiveBwItem.fileid != 0)
                 {
                     RowsSelectedWork.Add(row);
                 }
