@@ -213,7 +213,7 @@ namespace BwFilesCtrl
 					
 					List<BwDbLookupFields> DBlook = GetLookupValues(dBfields, Columns[x].OwningColumn);
 
-					if (DBlook.Count > 0)
+					if (DBlook != null && DBlook.Count > 0)
 					{
 						int valueIndex = -1;
 						bool Multiple = false;
@@ -357,7 +357,7 @@ namespace BwFilesCtrl
 									// shown text is passed alongside as the display value.
 									int SelectedIndex =  cm.SelectedIndex;
 									List<BwDbLookupFields> DBlook = GetLookupValues(FPb.OwningColumn);
-									if (DBlook.Count > 0)
+									if (DBlook != null && DBlook.Count > 0)
 									{
 										int Index = 0;
 										foreach (BwDbLookupFields lookup in DBlook)
