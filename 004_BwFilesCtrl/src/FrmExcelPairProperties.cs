@@ -300,11 +300,13 @@ namespace BwFilesCtrl
                 }
                 // Looks the field up in LwBW by item Name, which SetupGridData sets to FieldName,
                 // so the subitem text must be a display name that is still listed; a stale name
-                // from the setup file gives null here and the next line throws.
+                // from the setup file gives null here and the row is skipped.
                 ListViewItem bwItem = LwBW.Items[li.SubItems[1].Text];
+                if (bwItem == null) continue;
                 string fieldId = bwItem.Tag as string;
-                // The key is the Excel column text, so two sync rows with the same Excel column
-                // make Add throw. The value is "display name|field id", e.g. "Title|DocTitle".
+                // The key is the Excel column text, so of two sync rows with the same Excel column
+                // the first is kept. The value is "display name|field id", e.g. "Title|DocTitle".
+                if (SelectedFields.ContainsKey(li.Text)) continue;
                 SelectedFields.Add(li.Text, li.SubItems[1].Text + "|" + fieldId);
                 if(li.SubItems[1].Text == FileNameId)
                 {
