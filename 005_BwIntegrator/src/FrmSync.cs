@@ -767,8 +767,9 @@ namespace BwIntegrator
                             funrLoopCnt = 0;
                             // This loop makes at most 3 passes. A final outcome (error, missing
                             // file, size match or exception) adds 3 and ends it. A pass that asks
-                            // for a retry adds 1. The download call itself runs once, before the
-                            // loop, so later passes only check the same file again.
+                            // for a retry adds 1. The download call runs once before the loop. A
+                            // size mismatch downloads again before the next pass; a time retry
+                            // only checks the same file again.
                             while (funrLoopCnt < 3)
                             {
                                 if (strRes != "")
@@ -832,6 +833,14 @@ namespace BwIntegrator
                                             {
                                                 this.Invoke(this.SetListItemInfoDelegate, new object[] { NewIndex, true, "(DOWNLOAD)", "Local File size different Resuming download" });
                                                 funrLoopCnt += 1;
+                                                if (funrLoopCnt < 3)
+                                                {
+                                                    strRes = dm.BW_DownloadFile(this.UserName, this.Password,
+                                                            bwf.projectnumber, bwf.folderid, bwf.fileid, bwf.created,
+                                                            CommonCmd.StripLastBackSpace(nextItem.SubItems[9].Text),
+                                                            ref strOutPut, CommonCmd.StripLastBackSpace(nextItem.SubItems[9].Text),
+                                                            this.Backups, this.CheckMD5Hash, this.CheckTime, this.KeepBWDateTime, this.HideBackupFiles, "");
+                                                }
                                             }
 
 
@@ -890,6 +899,11 @@ namespace BwIntegrator
             {
                 
                 timer1.Enabled = false;
+                if (e.Error != null)
+                {
+                    MessageBox.Show("Error:" + e.Error.ToString(), "Information", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 // The bar is forced to 100 because the truncated per-row steps can stop short of
                 // it.
                 this.progressBar1.Value = 100;
