@@ -245,7 +245,8 @@ namespace BwIntegrator
       frm.Password = bwProjects.Password;
       frm.UserName = bwProjects.UserName;
       TreeNode tn = bwProjects.GetSelectedNode();
-      // This assumes a project node is selected. If it is not, tn is null and this line throws.
+      // With no project node selected, the zip stays written and the send dialog is not opened.
+      if (tn == null) { MessageBox.Show(GetLanguageValue("None Project Activated.", "BwCommon", "ProjectNotActivated", UserLng)); return; }
       ProjectNodeTag tag = tn.Tag as ProjectNodeTag;
       frm.ActivProjektNode = tag;
       frm.SetUpForm();
@@ -724,8 +725,8 @@ namespace BwIntegrator
       // Only one background search may run at a time while bg is set.
       if (bg != null) return;
       ProjectNodeTag pTag = bwFiles1.GetActivProjektNode();
-      // The message is shown, but the method goes on without an active project.
-      if (pTag == null) MessageBox.Show(GetLanguageValue("None Project Activated.", "BwCommon", "ProjectNotActivated", UserLng));
+      // Without an active project, the message is shown and no search starts.
+      if (pTag == null) { MessageBox.Show(GetLanguageValue("None Project Activated.", "BwCommon", "ProjectNotActivated", UserLng)); return; }
 
       // Clear enties of groups and items
       lvFileSearchResultGroups.Clear();
