@@ -303,7 +303,9 @@ namespace BwIntegrator
 
                     // The FileHelper Struct
                     BwFileHelper tmHlpr = Lvi.Tag as BwFileHelper;
-                    CopyedFiles.Add(tmHlpr);
+                    BwFileHelper opFile = new BwFileHelper();
+                    CommonCmd.CopyBwFileHelper(tmHlpr, ref opFile);
+                    CopyedFiles.Add(opFile);
                 }
 
                 DoOpenSelectedFiles();
@@ -513,7 +515,7 @@ namespace BwIntegrator
                                 if (SendKeyFile.Exists)
                                 {
                                     System.Diagnostics.Process exceel = System.Diagnostics.Process.Start(SendKeyFile.FullName, Bw_Common.InfoClass.Chr(34) + s + Bw_Common.InfoClass.Chr(34));
-                                    break;
+                                    continue;
                                 }
                             }
                         }
@@ -590,7 +592,7 @@ namespace BwIntegrator
                                 if (SendKeyFile.Exists)
                                 {
                                     System.Diagnostics.Process exceel = System.Diagnostics.Process.Start(SendKeyFile.FullName, Bw_Common.InfoClass.Chr(34) + ss + Bw_Common.InfoClass.Chr(34));
-                                    break;
+                                    continue;
                                 }
                             }
                         }
