@@ -121,6 +121,7 @@ namespace BwIntegrator
                     if (dr_mb == DialogResult.Yes)
                     {
                         System.Windows.Forms.TreeNode Tnode = bwFolders.GetSelectedNode();
+                        if (Tnode == null) return;
                         pnt = Tnode.Tag as ProjectNodeTag;
                         local_path = CommonCmd.GetLocalProjectCatalog("ValnetixProjects", pnt, pnt.Name + "\\" + bfh.filepath);
                     }
