@@ -290,8 +290,12 @@ namespace BwProjectCtrl
                     BwWrapper.dk.valnetix.ws.DirVW pd = null;
 					pd = _valnetix.GetDirectory(nodeTag.ProjectNumber, parentId);
                     _valnetix.Logout();
-					// Returning here leaves the tree disabled and the "please wait" label visible.
-					if(pd == null)return;
+					if(pd == null)
+					{
+						lblShareInfo.Visible = false;
+						this.dbTreeView1.Enabled = true;
+						return;
+					}
                     // A folder with the same name, compared case-insensitively, is reused instead
                     // of created twice, and the chain continues inside it.
                     BwWrapper.dk.valnetix.ws.DirVW DN = DoesFolderExist(nodeTag.ProjectNumber, pd, dirName);
@@ -2798,7 +2802,7 @@ namespace BwProjectCtrl
                     foreach (BwFileHelper h in files)
                     {
                         FileInfo fi = new FileInfo(h.localfilepath + "\\" + h.fileName);
-                        string newfn = ll + "\\" + selectedNode.FullPath + "\\" + h.fileName;
+                        string newfn = (nodeTag.LocalPath != null ? nodeTag.LocalPath : ll + "\\" + selectedNode.FullPath) + "\\" + h.fileName;
                         // Copies overwrite existing files; a file dropped onto its own location is
                         // skipped.
                         if (fi.FullName != newfn)

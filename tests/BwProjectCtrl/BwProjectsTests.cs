@@ -382,6 +382,7 @@ namespace Tests
             NewFolder(NewFolder(t.id, "A").id, "A1");
             string linked = Path.Combine(dir, "Linked");
             Directory.CreateDirectory(Path.Combine(linked, "A"));
+            Directory.CreateDirectory(Path.Combine(linked, "B"));
             TreeNode n = OpenT();
             var selected = new List<string>();
             ctl.SelectedNode += (s, e) => selected.Add(e.snode.Text);
@@ -391,6 +392,14 @@ namespace Tests
             Assert.Equal(linked + "\\A", ((ProjectNodeTag)Child(n, "A").Tag).LocalPath);
             Assert.Equal("directory_closed_Red.png", Child(n, "A").ImageKey);
             Assert.Contains(t.title, selected);
+
+            // Files dropped on a local-only folder of the link are copied into the linked folder.
+            string file = Path.Combine(dir, "drop.txt");
+            File.WriteAllText(file, "dropped");
+            n.Expand();
+            Yes();
+            Drop(Child(n, "B"), file);
+            Assert.Equal("dropped", File.ReadAllText(Path.Combine(linked, "B", "drop.txt")));
 
             Tree.SelectedNode = Child(n, "A");
             Menu("treeView1MenuItem_Click", 26);
