@@ -483,10 +483,10 @@ namespace BwWrapper
             MetaData.locked = false;
             fileArray[0].metadata = MetaData;  
 
-            // Reads the whole file into memory for the transfer.
-            fileArray[0].dataHandler = File.ReadAllBytes(FileName);
             try
             {
+                // Reads the whole file into memory for the transfer.
+                fileArray[0].dataHandler = File.ReadAllBytes(FileName);
                 string UploadStatus = valnetix.SaveFiles(ProjectNumber, fileArray, DirId);
                 UpLoadStatus = UploadStatus;
             }
@@ -1237,7 +1237,7 @@ namespace BwWrapper
             if (NewFile)
             {
                 // Before a new log replaces an old one, the old one is copied with the current
-                // time in its name; ":" and "." are replaced because they are not allowed or
+                // time in its name; ":", "." and "/" are replaced because they are not allowed or
                 // confusing in file names.
                 FileInfo info = new FileInfo(FileName);
                 if (info.Exists)
@@ -1246,6 +1246,7 @@ namespace BwWrapper
                     string dt = System.DateTime.Now.ToString();
                     dt = dt.Replace(":", "_");
                     dt = dt.Replace(".", "_");
+                    dt = dt.Replace("/", "_");
                     newname = newname + "-Completed-" + dt + info.Extension;
                     info.CopyTo(newname, true);
                 }
