@@ -761,6 +761,8 @@ namespace BwWrapper
             ProgressEventArgs e;
 
             string _type = "";
+            if (BwFile.metadata == null)
+                return "Error, No Metadata.";
             dk.valnetix.ws.MetadataVW hereMeta = BwFile.metadata;
             System.DateTime BwSavetime = hereMeta.mdate.ToLocalTime();
             FileInfo LocalFile = new FileInfo(LocalFolder + "\\" + BwFile.name);
@@ -1401,13 +1403,13 @@ namespace BwWrapper
 
 
                             // A local folder with no server match is created on the server,
-                            // together with its contents, unless the action type is 5, which is
-                            // download-only confirm.
+                            // together with its contents, unless the action type is 4 or 5, which
+                            // are download-only.
                             if (CreatFolders)
                             {
                                 if (Continue == false)
                                 {
-                                    if (ActionType != 5)
+                                    if (ActionType != 4 && ActionType != 5)
                                     {
                                         if (BwPath == "")
                                             New_loopLocalfolders(folder.FullName, folder.Name, ProjectNumber, ParentId,
@@ -2037,6 +2039,13 @@ namespace BwWrapper
                         if (bw.CancellationPending)
                             return;
 
+                        if (_restrictedFiles.Contains(dd.FullName))
+                        {
+                            ArrayList datArr = GetKey(_restrictedFiles, dd.FullName);
+                            if ((datArr[0] as string).Equals("Stop", StringComparison.CurrentCultureIgnoreCase))
+                                continue;
+                        }
+
                         FoldersScanned++;
 
                         New_loopLocalfolders(strPath + "\\" + dd.Name, dd.Name, ProjectNumber,
@@ -2652,10 +2661,6 @@ namespace BwWrapper
                 metaDataNew.locked = false;
                 fs[0].metadata = metaDataNew;
 
-                // The whole file is read into memory before sending. Large files therefore need
-                // memory equal to their size, which is why the GC calls follow.
-                fs[0].dataHandler = File.ReadAllBytes(FileName);
-
                 // step is put into the error text so that a failure message shows how far the
                 // upload got.
                 int step = 1;
@@ -2663,6 +2668,9 @@ namespace BwWrapper
 
                 try
                 {
+                    // The whole file is read into memory before sending. Large files therefore need
+                    // memory equal to their size, which is why the GC calls follow.
+                    fs[0].dataHandler = File.ReadAllBytes(FileName);
 
                     string _upload = "";
                     _upload = _valnetix.SaveFiles(ProjectNumber, fs, DirId);
