@@ -68,6 +68,7 @@ namespace BwWrapper
             // HasFiles counts every file seen, filtered or not. The returned list holds only files
             // that pass the filters.
             List<FileInfo> LocalFilesLst =  NewLocal_GetLocalFiles(dir.FullName, _fileFilters, ref HasFiles, bw);
+            if (!DoEnum) LocalFilesLst.Clear();
             BwSyncronizeHelper BW_SyncHelper = new BwSyncronizeHelper();
             BW_SyncHelper.LocalFolderPath = strPath;
             // Announces the folder before its files so the interface can add a folder row before
@@ -258,7 +259,7 @@ namespace BwWrapper
                 if (bwPath.Substring(0, keyName.Length).Equals(keyName, StringComparison.CurrentCultureIgnoreCase))
                 {
                     DoEnum = true;
-                    return;
+                    if (DoFileSearch) return;
                 }
             }
         }
@@ -1494,7 +1495,7 @@ namespace BwWrapper
                             if (!CheckUpChain)
                             {
                                 // Create Dir
-                                if (!(ActionType == 5))
+                                if (!(ActionType == 4) & !(ActionType == 5))
                                 {
                                     if (BwPath == "")
                                         New_loopLocalfolders(
@@ -1875,6 +1876,11 @@ namespace BwWrapper
             foreach (DirectoryInfo Subdir in SubDirs)
             {
                 if (bw.CancellationPending) return;
+                if (_restrictedFiles.Contains(Subdir.FullName))
+                {
+                    ArrayList DoArrEnum = GetKey(_restrictedFiles, Subdir.FullName);
+                    if ((DoArrEnum[0] as string).ToUpper() == "Stop".ToUpper()) continue;
+                }
                 FoldersScanned++;
                 New_loopLocalfolders(strPath + "\\" + Subdir.Name, Subdir.Name, ProjectNumber, dd.id, _logFilename, bw, ActionType, _restrictedFiles, _fileFilters, BwPath + "\\" + dd.title, _skipAllFiles, _setMetaStatusInForce);
             }
@@ -2243,9 +2249,9 @@ namespace BwWrapper
             vws[0].metadata = metaData;
             // The whole file is read into memory for the request, so very large files need memory
             // of the same size.
-            vws[0].dataHandler = System.IO.File.ReadAllBytes(FileName);
             try
             {
+                vws[0].dataHandler = System.IO.File.ReadAllBytes(FileName);
                 // A true return only means a send was attempted. The result, "200 OK" or an error
                 // text, is in UpLoadStatus.
                 string Result = _valnetix.SaveFiles(ProjectNumber, vws, DirId);
