@@ -55,6 +55,10 @@ namespace BwWrapper
 		    }
 		    finally
 		    {
+			    if (reader != null)
+			    {
+				    reader.Close();
+			    }
 		    }
 	    }
 
@@ -284,6 +288,10 @@ namespace BwWrapper
             }
             finally
             {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
             }
         }
 
