@@ -21,8 +21,8 @@ namespace BwWrapper
 
         public static bool PathMatchSpec(string path, string spec)
         {
-            // Escape everything first, unescape "*" and "?", and add "$" to the end.
-            string pattern = Regex.Escape(spec).
+            // Escape everything first, unescape "*" and "?", and add "^" to the start and "$" to the end.
+            string pattern = "^" + Regex.Escape(spec).
                 Replace(@"\*", ".*").Replace(@"\?", ".") + '$';
 
             return Regex.IsMatch(path, pattern);
