@@ -339,6 +339,13 @@ namespace BwProjectCtrl
             catch
             {
             }
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
+            }
         }
 
         /// <summary>
