@@ -752,8 +752,7 @@ namespace BwFilesCtrl
                     try
                     {
                         // Excel files are handed to FileLoader.exe with the path in double quotes
-                        // (Chr(34)). The break ends the whole loop, so files after an opened Excel
-                        // file are not opened.
+                        // (Chr(34)), and the loop goes on with the next file.
                         if (histfilename.EndsWith(".XLS", StringComparison.CurrentCultureIgnoreCase) | histfilename.EndsWith(".XLSX", StringComparison.CurrentCultureIgnoreCase))
                         {
                             if (dpPath != "")
@@ -762,7 +761,7 @@ namespace BwFilesCtrl
                                 if (localEFile.Exists)
                                 {
                                     Process callExtProg = System.Diagnostics.Process.Start(localEFile.FullName, InfoClass.Chr(34).ToString() + histfilename + InfoClass.Chr(34).ToString());
-                                    break;
+                                    continue;
                                 }
                             }
                         }
