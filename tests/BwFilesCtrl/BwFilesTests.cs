@@ -127,7 +127,7 @@ namespace Tests
                 Row(n).Selected = true;
             }
 
-        /// <summary>Clicks the context-menu item of that tag, as BwFilesCtrl.3.cs builds it.</summary>
+        /// <summary>Clicks the context-menu item of that tag, as BwFilesCtrl.Menus.cs builds it.</summary>
         void Menu(string tag, string file = "")
             {
             var item = new ToolStripMenuItem { Tag = new MenuBinderCls(tag, file) };
@@ -182,7 +182,7 @@ namespace Tests
             {
             // Under Mono the watchers, given the folder as SetupGrid joins it (ending in '\'), report nothing, and a
             // new or changed file's folder (Path.GetDirectoryName, with '/') never equals the joined one
-            // (BwFiles.6.cs:329): the events go to the handlers as the watchers raise them on Windows, and a
+            // (BwFiles.StatusAndExport.cs:329): the events go to the handlers as the watchers raise them on Windows, and a
             // folder event's full status refresh covers the changed file.
             ListT();
             Grid.FirstDisplayedCell = Grid[0, 0];
@@ -304,7 +304,7 @@ namespace Tests
             Assert.Contains("pasted.txt", Online());
             Assert.Equal(new[] { "pasted.txt" }, listed);
 
-            // An upload that sends nothing leaves the watcher's refreshes on (BwFiles.6.cs:683).
+            // An upload that sends nothing leaves the watcher's refreshes on (BwFiles.StatusAndExport.cs:683).
             Set(ctl, "InternalFunctionActive", true);
             Call(ctl, "Fl_Completed", null, new FrmFileUpDownBackWorker.CompletedArgs("UploadDone", new List<BwFileHelper>(), "OK"));
             Assert.False(Get<bool>(ctl, "InternalFunctionActive"));

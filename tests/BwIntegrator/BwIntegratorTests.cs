@@ -485,7 +485,7 @@ namespace Tests
             Write(src, "skip.bin", "not chosen");
             ChooseProject();
             ListView pg = F<ListView>("lvPandG");
-            // btnAddRoadFiles_Click after its folder dialog (ValnetixCtrl.2.cs:371-373).
+            // btnAddRoadFiles_Click after its folder dialog (ValnetixCtrl.PackAndGoAndSearch.cs:371-373).
             ImageList img = F<ImageList>("ImgLstLocal");
             ArrayList types = ctl.FilTypesInList;
             CyvovoCls.loopfiles(src, pg, F<ListView>("lvPredefFiles"), F<CheckBox>("chkAutoRoadFilter").Checked, ref img, ref types);

@@ -108,7 +108,7 @@ namespace Tests
         [Fact]
         public void SortsTheQueueByAColumn()
             {
-            // 005 sorts its file lists with ListViewColumnSorter (ValnetixCtrl.cs:373, ValnetixCtrl.3.cs:359).
+            // 005 sorts its file lists with ListViewColumnSorter (ValnetixCtrl.cs:373, ValnetixCtrl.SearchLists.cs:359).
             Queue("b.txt");
             Queue("C.txt");
             Queue("a.txt");
