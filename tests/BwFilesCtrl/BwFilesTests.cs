@@ -77,6 +77,10 @@ namespace Tests
             {
             SynchronizationContext.SetSynchronizationContext(null);
             host.Dispose();
+            // The dialogs the jobs leave undisposed are finalized here, while nothing paints: finalized during the
+            // next test, Mono's libgdiplus has aborted the test host with a double free in GdipDeleteRegion.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             bw.Logout();
             foreach (IDisposable k in kept)
                 k.Dispose();
@@ -250,22 +254,19 @@ namespace Tests
             Assert.Equal(new[] { "local.txt" }, listed);
             Assert.Equal(new[] { Path.Combine(local, "local.txt") }, done.Single(e => e.reason == "UploadDone").files.Cast<string>().Select(f => Path.GetFullPath(f)));
             Assert.False(Get<bool>(ctl, "InternalFunctionActive"));
-            }
 
-        [Fact]
-        public void DoesNotUploadOverANewerOnlineFile()
-            {
+            // A file newer online is not sent over.
             Upload(Write(dir, "stale.txt", "newer online"));
             File.SetLastWriteTime(Write(local, "stale.txt", "older here"), DateTime.Now.AddHours(-1));
             ListT();
             Assert.Equal("Valnetix Newest", Statuses()["stale.txt"]);
             Select("stale.txt");
-            using (SharedFiles(new List<string>()))
+            using (SharedFiles(listed))
             using (new OnShown("FrmUploadChoice", f => Call(f, "Choose", 2)))
             using (new OnShown("FrmSelectFilesToUpload", f => Get<Button>(f, "btnUpload").PerformClick()))
                 {
                 Menu("Upload");
-                Pump(() => done.Any(e => e.reason == "UploadDone"), 10);
+                Pump(() => done.Count(e => e.reason == "UploadDone") > 1, 10);
                 }
             Assert.Equal(1, bw.GetFilesFromDirectory(Pn, t.id, false, ref Unused).Single(f => f.name == "stale.txt").version);
             }
