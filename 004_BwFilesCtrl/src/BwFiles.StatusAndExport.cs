@@ -760,7 +760,7 @@ namespace BwFilesCtrl
                                 FileInfo localEFile = new FileInfo(dpPath + "\\Utilities\\FileLoader.exe");
                                 if (localEFile.Exists)
                                 {
-                                    Process callExtProg = System.Diagnostics.Process.Start(localEFile.FullName, InfoClass.Chr(34).ToString() + histfilename + InfoClass.Chr(34).ToString());
+                                    System.Diagnostics.Process.Start(localEFile.FullName, InfoClass.Chr(34).ToString() + histfilename + InfoClass.Chr(34).ToString());
                                     continue;
                                 }
                             }
@@ -774,7 +774,7 @@ namespace BwFilesCtrl
                         if (histopenf.Exists)
                         {
                             // Other files open with their associated application.
-                            Process callExtProg2 = System.Diagnostics.Process.Start(histfilename);
+                            System.Diagnostics.Process.Start(histfilename);
                         }
                     }
                     catch (Exception ex)

@@ -362,7 +362,7 @@ namespace BwFilesCtrl
         {
             if (txtExcel.Text == "") return;
             string FileName = txtExcel.Text;
-            System.Diagnostics.Process run = System.Diagnostics.Process.Start(FileName);
+            System.Diagnostics.Process.Start(FileName);
             return;
         }
 

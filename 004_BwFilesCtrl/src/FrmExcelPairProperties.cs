@@ -274,7 +274,7 @@ namespace BwFilesCtrl
             if (lblExcelFile.Tag == null) return;
             string strFile = (string)lblExcelFile.Tag;
             // Opens the file with its shell-associated program.
-            Process proc = System.Diagnostics.Process.Start(strFile);
+            System.Diagnostics.Process.Start(strFile);
         }
 
         private void btnOK_Click(object sender, EventArgs e)

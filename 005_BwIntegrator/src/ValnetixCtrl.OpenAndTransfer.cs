@@ -514,13 +514,13 @@ namespace BwIntegrator
                                 FileInfo SendKeyFile = new FileInfo(CommonFilesPath + "\\Utilities\\FileLoader.exe");
                                 if (SendKeyFile.Exists)
                                 {
-                                    System.Diagnostics.Process exceel = System.Diagnostics.Process.Start(SendKeyFile.FullName, Bw_Common.InfoClass.Chr(34) + s + Bw_Common.InfoClass.Chr(34));
+                                    System.Diagnostics.Process.Start(SendKeyFile.FullName, Bw_Common.InfoClass.Chr(34) + s + Bw_Common.InfoClass.Chr(34));
                                     continue;
                                 }
                             }
                         }
 
-                        System.Diagnostics.Process proc = System.Diagnostics.Process.Start(s);
+                        System.Diagnostics.Process.Start(s);
                     }
                     catch
                     {
@@ -591,7 +591,7 @@ namespace BwIntegrator
                                 FileInfo SendKeyFile = new FileInfo(CommonFilesPath + "\\Utilities\\FileLoader.exe");
                                 if (SendKeyFile.Exists)
                                 {
-                                    System.Diagnostics.Process exceel = System.Diagnostics.Process.Start(SendKeyFile.FullName, Bw_Common.InfoClass.Chr(34) + ss + Bw_Common.InfoClass.Chr(34));
+                                    System.Diagnostics.Process.Start(SendKeyFile.FullName, Bw_Common.InfoClass.Chr(34) + ss + Bw_Common.InfoClass.Chr(34));
                                     continue;
                                 }
                             }
@@ -601,7 +601,7 @@ namespace BwIntegrator
                     {
                     }
 
-                    System.Diagnostics.Process proc = System.Diagnostics.Process.Start(ss);
+                    System.Diagnostics.Process.Start(ss);
                 }
                 catch (Exception ex)
                 {

@@ -407,7 +407,7 @@ namespace BwIntegrator
                         {
                             // Each file opens with its associated program. A failure shows its
                             // message and does not stop the remaining files from opening.
-                            Process process = Process.Start(item.Tag as string);
+                            Process.Start(item.Tag as string);
                         }
                         catch (Exception exception)
                         {
@@ -651,7 +651,7 @@ namespace BwIntegrator
                         {
                             try
                             {
-                                Process process = Process.Start((string)((ArrayList)item.Tag)[j]);
+                                Process.Start((string)((ArrayList)item.Tag)[j]);
 
 
                             }

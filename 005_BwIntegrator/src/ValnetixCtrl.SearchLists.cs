@@ -776,7 +776,7 @@ namespace BwIntegrator
                         {
                             // The file is opened with its associated program. A failure is
                             // reported and the loop goes on with the next file.
-                            System.Diagnostics.Process plotter = System.Diagnostics.Process.Start(lvB.Tag as string);
+                            System.Diagnostics.Process.Start(lvB.Tag as string);
                         }
                     }
                     catch (Exception ex)

@@ -324,7 +324,7 @@ namespace BwLocateAndAnalyse
                     {
                         try
                         {
-                            System.Diagnostics.Process p = System.Diagnostics.Process.Start(IT.Tag as string);
+                            System.Diagnostics.Process.Start(IT.Tag as string);
                         }
                         catch (Exception ex)
                         {
