@@ -108,7 +108,7 @@ namespace Tests
         /// <summary>Puts the test's context back on the thread (xunit wraps the test method in one of its own).</summary>
         void UiThread() { SynchronizationContext.SetSynchronizationContext(context); }
 
-        /// <summary>GetFilesFromBW for T from its licence check on (BwFiles.cs:480-563), as 005 calls it for a folder node.</summary>
+        /// <summary>GetFilesFromBW for T from its licence check on (BwFiles.cs:481-564), as 005 calls it for a folder node.</summary>
         void ListT()
             {
             UiThread();
@@ -164,7 +164,7 @@ namespace Tests
         [Fact]
         public void ListsAFolderBehindTheLicenceCheck()
             {
-            // The host's call stops at the licence check (BwFiles.cs:476): nothing is listed.
+            // The host's call stops at the licence check (BwFiles.cs:477): nothing is listed.
             ctl.GetFilesFromBW(User, Pw, node, t.title, t.title, PName + "\\" + t.title, null);
             Assert.Equal(0, Grid.Rows.Count);
 
@@ -239,7 +239,7 @@ namespace Tests
         public void UploadsFromTheMenuAndEndsInTheMetadataDialog()
             {
             // One file: under Mono the dialog's grid binds only when its window is made, so a second file added
-            // before that reuses the first one's key (AddFile, BwFiles.cs:825).
+            // before that reuses the first one's key (AddFile, BwFiles.cs:826).
             ListT();
             Select("local.txt", "same.txt");
             var listed = new List<string>();

@@ -24,7 +24,7 @@ namespace Tests
     /// <summary>
     /// The jobs of 005's ValnetixCtrl, hosted directly on a Form as BwStart hosts it, against the stand-ins of
     /// stubs/start.sh. The login ends at the TIPS licence check (ValnetixCtrl.cs:585), and the project list and the
-    /// file grid at their own (007 BwProjects.cs:937, 004 BwFiles.cs:476): each test starts behind them, running the
+    /// file grid at their own (007 BwProjects.cs:941, 004 BwFiles.cs:477): each test starts behind them, running the
     /// lines that follow those checks. Each test gets a fresh online folder T under the top folder of P-1001 and a
     /// project catalog of its own.
     /// </summary>
@@ -119,7 +119,7 @@ namespace Tests
 
         /// <summary>
         /// The login from the TIPS check on (ValnetixCtrl.cs:628-640), then bwProjects.Login from its licence check
-        /// on (BwProjects.cs:939-955): the project list of the user.
+        /// on (BwProjects.cs:943-959): the project list of the user.
         /// </summary>
         void PastTheLoginGate()
             {
@@ -148,7 +148,7 @@ namespace Tests
 
         /// <summary>
         /// Selects T in the folder tree (bwFolders_SelectedNode), then runs GetFilesFromBW from its licence check on
-        /// (BwFiles.cs:480-563) with the arguments bwFolders_SelectedNode passes.
+        /// (BwFiles.cs:481-564) with the arguments bwFolders_SelectedNode passes.
         /// </summary>
         TreeNode OpenT()
             {
@@ -235,7 +235,7 @@ namespace Tests
         [Fact]
         public void ReportsTheFilesOfAFolder()
             {
-            // One file: under Mono a second row of BwFiles.AddFile collides in its dictionary (BwFiles.cs:825 keys on
+            // One file: under Mono a second row of BwFiles.AddFile collides in its dictionary (BwFiles.cs:826 keys on
             // LastAddedIndex, set by a RowsAdded event Mono does not raise for rows added to the bound table).
             DirVW a = bw.MakeFileDirectory(Pn, new DirVW { title = "A", parentHierarchyNode = t.id });
             bw.MakeFileDirectory(Pn, new DirVW { title = "Empty", parentHierarchyNode = a.id });
@@ -485,7 +485,7 @@ namespace Tests
             Write(src, "skip.bin", "not chosen");
             ChooseProject();
             ListView pg = F<ListView>("lvPandG");
-            // btnAddRoadFiles_Click after its folder dialog (ValnetixCtrl.PackAndGoAndSearch.cs:371-373).
+            // btnAddRoadFiles_Click after its folder dialog (ValnetixCtrl.PackAndGoAndSearch.cs:372-374).
             ImageList img = F<ImageList>("ImgLstLocal");
             ArrayList types = ctl.FilTypesInList;
             CyvovoCls.loopfiles(src, pg, F<ListView>("lvPredefFiles"), F<CheckBox>("chkAutoRoadFilter").Checked, ref img, ref types);

@@ -66,7 +66,7 @@ namespace Tests
             frm.Show();
             Assert.True(Files.AllowDrop);
 
-            // Choosing T lists it through GetFilesFromBW, which stops at its licence check (BwFiles.cs:476).
+            // Choosing T lists it through GetFilesFromBW, which stops at its licence check (BwFiles.cs:477).
             BwFiles grid = Get<BwFiles>(frm, "bwFiles1");
             TreeView tree = Get<TreeView>(Get<BwProjects>(frm, "bwProjects1"), "dbTreeView1");
             TreeNode n = tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(x => x.Text == t.title);
@@ -74,9 +74,9 @@ namespace Tests
             DataGridView rows = Get<DataGridView>(grid, "dataGridView1");
             Assert.Equal(0, rows.Rows.Count);
 
-            // What GetFilesFromBW does after the check, for T (BwFiles.cs:480-563). Then each queued file is sent
+            // What GetFilesFromBW does after the check, for T (BwFiles.cs:481-564). Then each queued file is sent
             // on its own: the metadata dialog that ends an upload (EditMetaSharedFiles.FillData) fails for two
-            // new files at once under Mono, whose grid raises no RowsAdded for bound rows (BwFiles.cs:825).
+            // new files at once under Mono, whose grid raises no RowsAdded for bound rows (BwFiles.cs:826).
             Demo.ListBehindTheCheck(grid, n);
             Assert.Equal("old.txt", rows.Rows[0].Cells["Name"].Value);
             foreach (string name in new[] { "a.txt", "b.txt" })
