@@ -3,7 +3,8 @@
 (OpenInWSHandler's sign-in and open addresses, and the site address). Plain HTTP on 127.0.0.1. Serves a folder on
 disk under /dav/, only as the client asks: Basic authentication against users.json beside this file; PROPFIND
 Depth 1 (0 also) answering full-URL hrefs with displayname, resourcetype, size, dates and the thumbnail link
-(namespace "WS"); PUT, DELETE, COPY and MOVE (Overwrite; a Destination ending in "/" names the item itself).
+(namespace "WS"); PUT, DELETE, COPY and MOVE (Overwrite; a Destination ending in "/" names a folder,
+so no file is copied or moved to one).
 GET /thumb/<path> returns a thumbnail (an image file itself, else a grey square), without credentials.
 GET /main/auth checks Basic credentials and returns a token; GET /main/open?path=&token= shows the opened path;
 GET / is the site page. Usage: webdav.py PORT [ROOT_DIR]"""
@@ -141,6 +142,8 @@ class Dav(http.server.BaseHTTPRequestHandler):
         dst = self.local(self.headers.get('Destination', '').rstrip('/'))
         if not os.path.exists(src) or dst is None or src == ROOT:
             return self.reply(404 if dst is not None else 502)
+        if self.headers.get('Destination', '').endswith('/') and not os.path.isdir(src):
+            return self.reply(409, b'conflict')
         if dst == src or dst.startswith(src + os.sep) or not os.path.isdir(os.path.dirname(dst)):
             return self.reply(403 if os.path.isdir(os.path.dirname(dst)) else 409)
         existed = os.path.exists(dst)

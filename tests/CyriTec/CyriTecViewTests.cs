@@ -140,7 +140,13 @@ namespace Tests
         [Fact]
         public void ShowsAFilesPropertiesAndThumbnail()
             {
+            // A '+' in a name is shown as it is in the file's XML, not as a space.
+            string plus = "x+y " + Guid.NewGuid().ToString("N") + ".txt";
+            made.Add(plus);
+            Send("PUT", "/" + Uri.EscapeDataString(plus), new byte[] { 1 }).Close();
             Connect();
+            Select(Child(Root, plus));
+            Assert.Contains(">" + plus + "</", Get<RichTextBox>(view, "xmlTextBox").Text);
             TreeNode folder = Child(Root, "My Folder");
             folder.Expand();
             Until(() => Child(folder, "site view.png") != null);
@@ -169,6 +175,31 @@ namespace Tests
             Assert.False(Get<Panel>(view, "panelUpload").Visible);
             Select(Child(Root, Path.GetFileName(a)));
             Assert.Equal("9000", Get<TextBox>(view, "txtFileSize").Text);
+            }
+
+        [Fact]
+        public void CopiesAndMovesAFileIntoAFolder()
+            {
+            string name = "copied " + Guid.NewGuid().ToString("N") + ".txt", disk = Path.Combine(run, "webdav");
+            made.AddRange(new[] { name, "Drawings/" + name, "My Folder/" + name });
+            Send("PUT", "/" + Uri.EscapeDataString(name), new byte[] { 1, 2, 3 }).Close();
+            Connect();
+            Select(Child(Root, name));
+            Call(view, "copyBtn_Click", null, EventArgs.Empty);
+            Select(Child(Root, "Drawings"));
+            Call(view, "pasteBtn_Click", null, EventArgs.Empty);
+            Until(() => Get<bool>(view, "_fsOpsEnabled"));
+            Assert.True(File.Exists(Path.Combine(disk, "Drawings", name)));
+            // The copy is moved on (Mono's thumbnail box refuses a second load while the tree is cleared under a
+            // selected node, so the root, which the move of a top file lists again, is left out).
+            Until(() => Child(Child(Root, "Drawings"), name) != null);
+            Select(Child(Child(Root, "Drawings"), name));
+            Call(view, "cutBtn_Click", null, EventArgs.Empty);
+            Select(Child(Root, "My Folder"));
+            Call(view, "pasteBtn_Click", null, EventArgs.Empty);
+            Until(() => Get<bool>(view, "_fsOpsEnabled"));
+            Assert.True(File.Exists(Path.Combine(disk, "My Folder", name)));
+            Assert.False(File.Exists(Path.Combine(disk, "Drawings", name)));
             }
 
         [Fact]

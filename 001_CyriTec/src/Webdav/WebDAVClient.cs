@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Web;
@@ -139,10 +140,12 @@ namespace Webdav
                     itemInfo.ThumbnailUrl = getProperty(propsNode, xmlNsManager, "WSNS:WS_PROPERTY_LINK_TO_THUMBNAIL");
                     itemInfo.IsFolder = isFolderEntry(propsNode, xmlNsManager);
                     itemInfo.RelativePath = childItemHref.Substring(_host.Length);
-                    // The stored XML is URL-decoded so that escaped names read plainly, and
-                    // XElement.ToString re-indents it.
-                    string childNodeInnerXML = HttpUtility.UrlDecode(childNode.OuterXml);
-                    itemInfo.XmlStr = XElement.Parse(childNodeInnerXML).ToString();
+                    // The stored XML's texts are URL-decoded once it is parsed, so that escaped names
+                    // read plainly, and XElement.ToString re-indents it.
+                    XElement childElement = XElement.Parse(childNode.OuterXml);
+                    foreach (XText text in childElement.DescendantNodes().OfType<XText>())
+                        text.Value = Uri.UnescapeDataString(text.Value);
+                    itemInfo.XmlStr = childElement.ToString();
                     files.Add(itemInfo);
                 }
             }
@@ -282,7 +285,7 @@ namespace Webdav
         public void Copy(string remoteSrcFilePath, string remoteDstFilePath, bool shouldOverwtie)
         {
             Uri src = getServerUrl(remoteSrcFilePath, false);
-            Uri dst = getServerUrl(remoteDstFilePath, true);
+            Uri dst = getServerUrl(remoteDstFilePath, remoteSrcFilePath.EndsWith("/"));
 
             IDictionary<string, string> headers = new Dictionary<string, string>();
             // AbsoluteUri is the escaped form, so a space in the destination path is sent as %20.
@@ -337,7 +340,7 @@ namespace Webdav
         public void Move(string remoteSrcFilePath, string remoteDstFilePath, bool shouldOverwrite)
         {
             Uri src = getServerUrl(remoteSrcFilePath, false);
-            Uri dst = getServerUrl(remoteDstFilePath, true);
+            Uri dst = getServerUrl(remoteDstFilePath, remoteSrcFilePath.EndsWith("/"));
 
             IDictionary<string, string> headers = new Dictionary<string, string>();
             headers.Add("Destination", dst.AbsoluteUri);
