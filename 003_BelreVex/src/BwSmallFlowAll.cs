@@ -102,7 +102,7 @@ namespace BelreVex
 
         /// <summary>
         /// Box-layout positions that ShowAsBox restores. They are captured on Load and again on
-        /// every text change. ShowAsBox before Load would size the control to 0 x 0.
+        /// every text change in the box layout. ShowAsBox before Load would size the control to 0 x 0.
         /// </summary>
         private int _this_Width = 0;
         private int _this_Height = 0;
@@ -129,6 +129,9 @@ namespace BelreVex
 
         private int _panelInfo_Left = 0;
         private int _panelInfo_Top = 0;
+
+        // Set by ShowAsList and cleared by ShowAsBox, so an edit in the list layout keeps the saved box layout.
+        private bool _showsAsList = false;
 
 
         private int _flowLevel = 0;
@@ -164,6 +167,7 @@ namespace BelreVex
 
         public void ShowAsBox()
             {
+            _showsAsList = false;
             this.Width = _this_Width;
             this.Height = _this_Height;
 
@@ -199,6 +203,7 @@ namespace BelreVex
         /// </summary>
         public void ShowAsList()
             {
+            _showsAsList = true;
             this.Width = 700;
 
             // Positions
@@ -451,36 +456,40 @@ namespace BelreVex
             }
 
         /// <summary>
-        /// Every edit first saves the current box layout for ShowAsBox, then grows or shrinks the
-        /// text area to fit and reports "RESIZE" so the host can re-flow its panels.
+        /// Every edit first saves the current box layout for ShowAsBox (not while the list layout is
+        /// shown), then grows or shrinks the text area to fit and reports "RESIZE" so the host can
+        /// re-flow its panels.
         /// </summary>
         private void lblInfo_TextChanged(object sender, EventArgs e)
             {
-            _this_Width = this.Width;
-            _this_Height = this.Height;
-            _lblDate_Left = lblDate.Left;
+            if (!_showsAsList)
+                {
+                _this_Width = this.Width;
+                _this_Height = this.Height;
+                _lblDate_Left = lblDate.Left;
 
-            _panel3_Left = panel3.Left;
-            _panel3_Width = panel3.Width;
-            _panel3_Top = panel3.Top;
+                _panel3_Left = panel3.Left;
+                _panel3_Width = panel3.Width;
+                _panel3_Top = panel3.Top;
 
-            _lbluserDate_Left = lbluserDate.Left;
-            _lbluserDate_Top = lbluserDate.Top;
+                _lbluserDate_Left = lbluserDate.Left;
+                _lbluserDate_Top = lbluserDate.Top;
 
-            _lblUser_Left = lblUser.Left;
-            _lblUser_Top = lblUser.Top;
+                _lblUser_Left = lblUser.Left;
+                _lblUser_Top = lblUser.Top;
 
-            _cboReason_Left = cboReason.Left;
-            _cboReason_Top = cboReason.Top;
+                _cboReason_Left = cboReason.Left;
+                _cboReason_Top = cboReason.Top;
 
-            _label2_Left = label2.Left;
-            _label2_Top = label2.Top;
+                _label2_Left = label2.Left;
+                _label2_Top = label2.Top;
 
-            _dateTimePicker1_Left = dateTimePicker1.Left;
-            _dateTimePicker1_Top = dateTimePicker1.Top;
+                _dateTimePicker1_Left = dateTimePicker1.Left;
+                _dateTimePicker1_Top = dateTimePicker1.Top;
 
-            _panelInfo_Left = panelInfo.Left;
-            _panelInfo_Top = panelInfo.Top;
+                _panelInfo_Left = panelInfo.Left;
+                _panelInfo_Top = panelInfo.Top;
+                }
 
 
             Size maxTextSize = new Size(lblInfo.ClientSize.Width, Int32.MaxValue);

@@ -83,8 +83,12 @@ namespace Tests
             Label date = Get<Label>(flow, "lblDate");
             Assert.Equal(700, flow.Width);
             Assert.True(Get<Label>(flow, "lbluserDate").Left >= date.Right);
+            // A text typed in the list layout keeps the box layout to go back to.
+            Get<TextBox>(flow, "lblInfo").Text = "typed in the list";
             flow.ShowAsBox();
             Assert.Equal(width, flow.Width);
+            raised.Clear();
+            values.Clear();
 
             int height = flow.Height;
             Call(flow, "picCollapse_Click", null, EventArgs.Empty);
