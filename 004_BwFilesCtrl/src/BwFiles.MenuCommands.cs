@@ -574,11 +574,10 @@ namespace BwFilesCtrl
                         M.Add(TransferItems);
                     }
                     M.Reverse();
-                    Bw_Common.CommonCmd.WriteMonitorFiles(ActivPrNode.ProjectNumber, M);
-                    // The monitor file is rewritten before DeleteFiles is called, so the entries
-                    // are dropped from the stored list even if the grid deletion is then cancelled
-                    // from its prompt.
-                    DeleteFiles("22a22aa", msg, msgmark, false);
+                    // The monitor file is rewritten only when the grid deletion is confirmed at its
+                    // prompt.
+                    if (DeleteFiles("22a22aa", msg, msgmark, false))
+                        Bw_Common.CommonCmd.WriteMonitorFiles(ActivPrNode.ProjectNumber, M);
                     break;
                 case "UpdateStatusInMonitorlist":
                     if (dataGridView1.SelectedRows.Count == 0) break;

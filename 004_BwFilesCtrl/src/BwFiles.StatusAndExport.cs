@@ -273,8 +273,9 @@ namespace BwFilesCtrl
             {
                 bool CreateNewFile = true;
                 // Uploads and downloads started by this control set InternalFunctionActive, so
-                // their own writes don't re-enter here.
-                if (InternalFunctionActive)
+                // their own writes don't re-enter here; the "Div" refresh that a finished download
+                // asks for still runs.
+                if (InternalFunctionActive && Reason != "Div")
                 {
                     this.RefreshBusy = false;
                     return false;
@@ -496,10 +497,10 @@ namespace BwFilesCtrl
                 // No listed row maps to this path, so it may be a newly created local file.
                 if (CreateNewFile)
                 {
-                    // Adding from the watcher is opt-in. The deleted rows collected so far are not
-                    // cleaned up on this path.
+                    // Adding from the watcher is opt-in.
                     if (!AllowAddFromWatcher)
                     {
+                        CleanUpIndexes(DeletedIndexes, DeletedRows);
                         this.RefreshBusy = false;
                         return false;
                     }

@@ -596,11 +596,14 @@ namespace BwFilesCtrl
         {
 
         }
-        public void DeleteFiles(string LocalPassword  , string InfoTxt , string InfoType , bool RemoveLocaleFile )
+        /// <summary>
+        /// Removes the selected rows after the user confirms; returns false when nothing was removed.
+        /// </summary>
+        public bool DeleteFiles(string LocalPassword  , string InfoTxt , string InfoType , bool RemoveLocaleFile )
         {
             // Nothing is deleted unless the caller passes the expected password string.
             if (LocalPassword != "22a22aa")
-                return;
+                return false;
 
             List<DataGridViewRow> RowsSelected = new List<DataGridViewRow>();
 
@@ -622,13 +625,13 @@ namespace BwFilesCtrl
 
             // With no selection the user is never asked to confirm.
             if (RowsSelected.Count == 0)
-                return;
+                return false;
 
             DialogResult result = MessageBox.Show(InfoTxt, InfoType
                     , MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 
             if (result != DialogResult.Yes)
-                return;
+                return false;
 
             foreach (DataGridViewRow row in RowsSelected)
             {
@@ -671,6 +674,7 @@ namespace BwFilesCtrl
                     }
                 }
             }
+            return true;
         }
 
         /// <summary>

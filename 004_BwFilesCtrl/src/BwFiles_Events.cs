@@ -35,19 +35,19 @@ namespace BwFilesCtrl
             Point new_pt = new Point(window_rect.left, window_rect.top);
             // When the tip would run past the right or bottom of the working area of the screen
             // under the cursor, it is moved back in. Example: width 600, right edge 2000, working
-            // width 1920 gives X = 1920 - 600 - 6 = 1314.
-            if (window_rect.right > panel_screen.WorkingArea.Width)
+            // area right edge 1920 gives X = 1920 - 600 - 6 = 1314.
+            if (window_rect.right > panel_screen.WorkingArea.Right)
             {
-                new_pt.X = panel_screen.WorkingArea.Width - (window_rect.right - window_rect.left) - 6;
-                if (new_pt.X < 0) new_pt.X = 0;
+                new_pt.X = panel_screen.WorkingArea.Right - (window_rect.right - window_rect.left) - 6;
+                if (new_pt.X < panel_screen.WorkingArea.Left) new_pt.X = panel_screen.WorkingArea.Left;
                 postit = true;
             }
-            if (window_rect.bottom > panel_screen.WorkingArea.Height)
+            if (window_rect.bottom > panel_screen.WorkingArea.Bottom)
             {
                 // When the tip overflows the bottom, it is placed its own height plus 12 pixels
-                // above the cursor; X and Y are never allowed below 0.
+                // above the cursor; X and Y are never allowed outside the working area's left and top.
                 new_pt.Y = System.Windows.Forms.Cursor.Position.Y + (window_rect.top - window_rect.bottom) - 12;
-                if (new_pt.Y < 0) new_pt.Y = 0;
+                if (new_pt.Y < panel_screen.WorkingArea.Top) new_pt.Y = panel_screen.WorkingArea.Top;
                 postit = true;
             }
             if (postit)
@@ -168,10 +168,12 @@ namespace BwFilesCtrl
         {
             if (File.Exists(ActivePreview))
             {
-                Bitmap bok = new Bitmap(ActivePreview);
-                Size siz = bok.Size;
-                ToolTipBmpSize.Width = siz.Width;
-                ToolTipBmpSize.Height = siz.Height;
+                using (Bitmap bok = new Bitmap(ActivePreview))
+                {
+                    Size siz = bok.Size;
+                    ToolTipBmpSize.Width = siz.Width;
+                    ToolTipBmpSize.Height = siz.Height;
+                }
             }
             else
             {
@@ -337,13 +339,10 @@ namespace BwFilesCtrl
 
         private void dataGridView1_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            // Marks the formatted row as active, so whatever row was formatted last becomes the
-            // row shown in the tooltip.
             DataGridViewRow rw = dataGridView1.Rows[e.RowIndex];
             // Mono rebinds a grid filled before its window existed, and formats rows while it removes
             // the columns: without the key column there is nothing to colour.
             if (rw.Cells.Count < 3) return;
-            ActiveBW_Row = rw;
             DataGridViewCell c = rw.Cells[2];
             // Column 2 holds the integer key into BwLoadedFilesDict; a non-int value in that cell
             // throws here.
@@ -461,12 +460,14 @@ namespace BwFilesCtrl
             {
                 if (dataGridView1.SelectionMode == DataGridViewSelectionMode.CellSelect)
                 {
+                    // The selected cells' texts go to the clipboard together, separated by tabs;
+                    // an empty cell adds an empty text.
+                    string cellTexts = null;
                     foreach (DataGridViewCell c in this.dataGridView1.SelectedCells)
                     {
-                        // Each selected cell overwrites the clipboard, so only the last one
-                        // enumerated remains. A null cell value throws here.
-                        System.Windows.Forms.Clipboard.SetText(c.Value.ToString());
+                        cellTexts = cellTexts == null ? Convert.ToString(c.Value) : cellTexts + "\t" + Convert.ToString(c.Value);
                     }
+                    if (!string.IsNullOrEmpty(cellTexts)) System.Windows.Forms.Clipboard.SetText(cellTexts);
                 }
             }
             if ((e.Control) && (e.KeyCode == Keys.V))
@@ -847,9 +848,9 @@ namespace BwFilesCtrl
                 }
                 bool y = true;
                 bool R = false; ;
-                // If the watcher adds an entry while the queue is being enumerated, MoveNext
-                // throws; the catch leaves the loop running, and it starts over until a pass
-                // completes and the queue is cleared.
+                // A pass that throws (the watcher added an entry while the queue was being
+                // enumerated, or one entry's refresh failed) ends the loop with the queue kept, and
+                // the timer retries it on a later tick.
                 while (y)
                 {
 
@@ -884,7 +885,7 @@ namespace BwFilesCtrl
                     }
                     catch
                     {
-                        if (WatcherFiles.Count > 0) y = true;
+                        y = false;
                     }
 
                 }
@@ -941,8 +942,9 @@ namespace BwFilesCtrl
             BwWrapper.BwFileHelper f = new BwWrapper.BwFileHelper();
 
             BwLoadedFilesDict.TryGetValue(hashDataKey, out f);
-            // Cancels editing for rows with file id -1. If the key has no dictionary entry, f is
-            // null and this line throws.
+            // A row whose key has no dictionary entry is left as CellFormatting leaves it.
+            if (f == null) return;
+            // Cancels editing for rows with file id -1.
             if (f.fileid == -1) e.Cancel = true;
 
         }

@@ -397,11 +397,13 @@ namespace Tests
         public void ShowsTheReferenceFiles()
             {
             UiThread();
-            Upload(Write(dir, "main.dwg", "AC1027 drawing with the reference ref.txt"));
+            Upload(Write(dir, "main.dwg", "AC1027 drawing with the reference ref.txt and loop.dwg"));
             Upload(Write(dir, "ref.txt", "referenced"));
+            Upload(Write(dir, "loop.dwg", "AC1027 drawing that references main.dwg back"));
             ListT();
             Select("main.dwg");
             var nodes = new List<string>();
+            var underLoop = new List<string>();
             using (new OnShown("FrmXrefs", f =>
                 {
                 // The first activation resolves the references; Xvfb has no window manager to activate the dialog.
@@ -410,11 +412,16 @@ namespace Tests
                 Pump(() => tree.Nodes.Count > 0 && tree.Nodes[0].Nodes.Count > 0, 60);
                 foreach (TreeNode n in tree.Nodes)
                     nodes.AddRange(new[] { n.Text }.Concat(n.Nodes.Cast<TreeNode>().Select(c => c.Text)));
+                // The true tree expands each reference again, and ends where the two drawings reference each other.
+                Get<CheckBox>(f, "chkTrueTree").Checked = true;
+                Call(f, "chkTrueTree_Click", null, EventArgs.Empty);
+                underLoop.AddRange(tree.Nodes[0].Nodes.Cast<TreeNode>().Single(c => c.Text.Contains("loop.dwg")).Nodes.Cast<TreeNode>().Select(c => c.Text));
                 Call(f, "btnExit_Click", null, EventArgs.Empty);
                 }))
                 Menu("ShowReferenceFiles");
             Assert.Contains(nodes, n => n.Contains("main.dwg"));
             Assert.Contains(nodes, n => n.Contains("ref.txt"));
+            Assert.Contains(underLoop, n => n.Contains("main.dwg"));
             Assert.Empty(done);
             }
 
@@ -445,9 +452,12 @@ namespace Tests
             Menu("AddToMonitorlist");
             Assert.Equal(new[] { "remote.txt", "same.txt" }, CommonCmd.ReadMonitorFiles(Pn).Cast<string>().Select(l => l.Split('\t')[0]).OrderBy(n => n));
 
-            // A monitor view removes a file from the list and from the grid.
+            // A monitor view removes a file from the list and from the grid, once the prompt is answered Yes.
             ctl.ActAsMonitor = true;
             Select("remote.txt");
+            using (OnShown.MessageBoxes())
+                Menu("RemoveFromMonitorlist");
+            Assert.Equal(new[] { "remote.txt", "same.txt" }, CommonCmd.ReadMonitorFiles(Pn).Cast<string>().Select(l => l.Split('\t')[0]).OrderBy(n => n));
             using (OnShown.Yes())
                 Menu("RemoveFromMonitorlist");
             Assert.Equal(new[] { "same.txt" }, CommonCmd.ReadMonitorFiles(Pn).Cast<string>().Select(l => l.Split('\t')[0]));
