@@ -37,7 +37,7 @@ namespace BwProjectCtrl
 
         /// <summary>
         /// Appends to the lists passed in and does not replace them. Any exception ends reading
-        /// silently, and the outputs then hold whatever was read before it.
+        /// with its message shown, and the outputs then hold whatever was read before it.
         /// </summary>
         public static void CaptureReadXml(string filename, ref HeaderClass header, ref List<FieldsClass> fields, ref List<RegistrationsClass> registrations, ref List<DrawingsClass> Drawings)
         {
@@ -336,8 +336,9 @@ namespace BwProjectCtrl
                     }
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
             finally
             {

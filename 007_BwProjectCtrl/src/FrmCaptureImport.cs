@@ -342,6 +342,7 @@ namespace BwProjectCtrl
                 return;
 
             lvsi.SubItems[1].Text = "";
+            lvsi.SubItems[1].Tag = null;
         }
 
         #endregion
@@ -819,6 +820,8 @@ namespace BwProjectCtrl
                     foreach (ListViewItem lvi in LwSync.Items)
                     {
                         string tag = (string)lvi.SubItems[1].Tag;
+                        // A capture column with no archive field assigned fills nothing.
+                        if (tag == null) continue;
 
                         // Position of the capture field in the field order; it indexes into the
                         // registration's Field_Items, which is why short registrations are
@@ -874,13 +877,14 @@ namespace BwProjectCtrl
                         System.Drawing.Image myThumbnail=null;
 
                         // Large keeps full size, Medium halves and Small quarters each side.
-                        // Example: a 2000x1500 photo becomes 2000x1500, 1000x750 or 500x375.
+                        // Example: a 2000x1500 photo becomes 2000x1500, 1000x750 or 500x375. The
+                        // photo itself is scaled, not a thumbnail that its file may carry.
                         if (rbLarge.Checked)
-                            myThumbnail = Image.GetThumbnailImage(Image.Width, Image.Height, myCallback, IntPtr.Zero);
+                            myThumbnail = new Bitmap(Image, Image.Width, Image.Height);
                         if (rbMedium.Checked)
-                            myThumbnail = Image.GetThumbnailImage(Image.Width/2, Image.Height/2, myCallback, IntPtr.Zero);
+                            myThumbnail = new Bitmap(Image, Image.Width/2, Image.Height/2);
                         if (rbSmall.Checked)
-                            myThumbnail = Image.GetThumbnailImage(Image.Width/4, Image.Height/4, myCallback, IntPtr.Zero);
+                            myThumbnail = new Bitmap(Image, Image.Width/4, Image.Height/4);
 
                         // Saved through a managed stream, so that the "\" path resolves under Mono
                         // too (its GDI+ takes a file name literally); a thumbnail is saved as PNG.
@@ -927,12 +931,13 @@ namespace BwProjectCtrl
                 return ByteArrayToImage(webClient.DownloadData(url));
             }
         }
+        /// <summary>
+        /// The stream stays open with the image, as GDI+ reads from it for the image's lifetime.
+        /// </summary>
         public static Image ByteArrayToImage(byte[] fileBytes)
         {
-            using (var ms = new MemoryStream(fileBytes))
-            {
-                return Image.FromStream(ms, true, true);
-            }
+            var ms = new MemoryStream(fileBytes);
+            return Image.FromStream(ms, true, true);
         }
 
        
@@ -944,6 +949,8 @@ namespace BwProjectCtrl
             var Lockmetadata = new MetadataVW();
             string msg = "";
             bool ok = bwsync.New_UploadeFile(localfilepath + @"\" + fileName, projectnumber, folderid, ref msg, 0, ref Metadata, DateTime.Now, false, ref Lockmetadata, true);
+            if (msg != "200 OK")
+                MessageBox.Show("Error uploading file: " + fileName + "\n" + msg);
             // The upload sends blank metadata, so the mapped capture values are saved onto the
             // uploaded file afterwards; the lookup by name in the folder gives its id.
             DateTime bwTime = DateTime.Now;

@@ -462,23 +462,37 @@ namespace Tests
             string xml = Path.Combine(dir, "capture.xml");
             File.WriteAllText(xml, "<?xml version=\"1.0\" encoding=\"utf-8\"?><capture><fields><field id=\"1\" tag=\"b\" type=\"text\" name=\"Building\"/>"
                 + "<field id=\"2\" tag=\"d\" type=\"text\" name=\"DocNo\"/></fields><registrations>"
-                + Reg("House A", "D-1", "img1.jpg") + Reg("House A", "D-2", "img2.jpg") + Reg("House B", "D-3", "img3.jpg") + "</registrations></capture>");
+                + Reg("House A", "D-1", "img1.jpg") + Reg("House A", "D-2", "img2.jpg") + Reg("House B", "D-3", "img3.jpg")
+                + Reg("House B", "D-4", new string('n', 100) + ".jpg") + "</registrations></capture>");
+            string cut = Path.Combine(dir, "cut.xml");
+            File.WriteAllText(cut, File.ReadAllText(xml).Substring(0, 300));
+            var messages = new List<string>();
 
             OpenT();
             When("FrmCaptureImport", f =>
                 {
-                When("DialogForm", d =>
+                // A cut-off capture file is reported; the whole one is then read.
+                foreach (string file in new[] { cut, xml })
                     {
-                    var fd = d.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Select(x => x.GetValue(d)).OfType<FileDialog>().Single();
-                    Field<ComboBox>(fd, typeof(FileDialog), "fileNameComboBox").Text = xml;
-                    Field<Button>(fd, typeof(FileDialog), "openSaveButton").PerformClick();
-                    });
-                Get<Button>(f, "btnGetXml").PerformClick();
+                    When("DialogForm", d =>
+                        {
+                        var fd = d.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Select(x => x.GetValue(d)).OfType<FileDialog>().Single();
+                        Field<ComboBox>(fd, typeof(FileDialog), "fileNameComboBox").Text = file;
+                        Field<Button>(fd, typeof(FileDialog), "openSaveButton").PerformClick();
+                        });
+                    When("MessageBoxForm", m => { messages.Add(Get<string>(m, "msgbox_text")); m.Close(); });
+                    Get<Button>(f, "btnGetXml").PerformClick();
+                    }
                 ListView capture = Get<ListView>(f, "LwCapture"), server = Get<ListView>(f, "LwBW");
                 capture.Items[1].Selected = true;
                 Get<Button>(f, "btnAddExcelColumn").PerformClick();
                 server.Items.Cast<ListViewItem>().Single(i => i.Text == "Doc no").Selected = true;
                 Get<Button>(f, "btnAddBWColumn").PerformClick();
+                // A second column, given the same archive field and then none, fills nothing.
+                capture.Items[0].Selected = true;
+                Get<Button>(f, "btnAddExcelColumn").PerformClick();
+                Get<Button>(f, "btnAddBWColumn").PerformClick();
+                Get<Button>(f, "btnRemoveBWColumn").PerformClick();
                 Get<ListView>(f, "lvPath").Items[0].Checked = true;
                 Get<ListView>(f, "lvFile").Items[1].Checked = true;
                 Get<Button>(f, "btnOk").PerformClick();
@@ -492,6 +506,9 @@ namespace Tests
             FileVW[] files = bw.GetFilesFromDirectory(Pn, a.id, false, ref err).OrderBy(f => f.name).ToArray();
             Assert.Equal(new[] { "D-1_img1.jpg-img1.jpg", "D-2_img2.jpg-img2.jpg" }, files.Select(f => f.name));
             Assert.Equal(new[] { "D-1", "D-2" }, files.Select(f => f.metadata.docNo));
+            // The upload that the service refuses (a name over 100 characters) is reported.
+            Assert.Equal(2, messages.Count);
+            Assert.Contains("Filename too long", messages[1]);
             Assert.Equal(new Size(20, 10), Image.FromStream(new MemoryStream(bw.GetFile(Pn, files[0].id, true).dataHandler)).Size);
 
             string Reg(string building, string doc, string img)
