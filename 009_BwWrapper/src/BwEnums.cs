@@ -500,13 +500,13 @@ namespace BwWrapper
                         }
 
                         int mydatecomparer = 0;
+                        DateTime dt = _file.metadata.mdate;
+                        // Both dates are cut to midnight, so only the calendar day is
+                        // compared. dt has Kind Unspecified, and ToLocalTime treats that as
+                        // UTC, so the compared day can shift by the local offset.
+                        dt = new DateTime(dt.Year, dt.Month, dt.Day, 0, 0, 0);
                         if (CheckDateFrom)
                         {
-                            DateTime dt = _file.metadata.mdate;
-                            // Both dates are cut to midnight, so only the calendar day is
-                            // compared. dt has Kind Unspecified, and ToLocalTime treats that as
-                            // UTC, so the compared day can shift by the local offset.
-                            dt = new DateTime(dt.Year, dt.Month, dt.Day, 0, 0, 0);
                             MinDate = new DateTime(MinDate.Year, MinDate.Month, MinDate.Day, 0, 0, 0);
                             mydatecomparer = MinDate.CompareTo(dt.ToLocalTime());
                             // A file is skipped when its day is on or before MinDate. The
@@ -515,17 +515,15 @@ namespace BwWrapper
                             {
                                 continue;
                             }
-                            // The to-date is checked only inside the from-date branch, so
-                            // CheckDateTo has no effect unless CheckDateFrom is also set. Files on
-                            // or after MaxDate's day are skipped.
-                            if (CheckDateTo)
+                        }
+                        // Files on or after MaxDate's day are skipped.
+                        if (CheckDateTo)
+                        {
+                            MaxDate = new DateTime(MaxDate.Year, MaxDate.Month, MaxDate.Day, 0, 0, 0);
+                            mydatecomparer = MaxDate.CompareTo(dt.ToLocalTime());
+                            if (mydatecomparer <= 0)
                             {
-                                MaxDate = new DateTime(MaxDate.Year, MaxDate.Month, MaxDate.Day, 0, 0, 0);
-                                mydatecomparer = MaxDate.CompareTo(dt.ToLocalTime());
-                                if (mydatecomparer <= 0)
-                                {
-                                    continue;
-                                }
+                                continue;
                             }
                         }
 
@@ -1242,6 +1240,9 @@ namespace BwWrapper
         private void GetXrefsRecursive(TreeView ThTree, TreeNode MainNode, string ProjectNumber, int fileid, ref List<BwFileHelper> DoneFiles,
                                 ref List<LoadedXrefs> UsedXrefs, bool ShowXrefsAsTree, bool ShowTrueTree)
         {
+            // A file that is already being expanded further up this branch is not expanded again,
+            // so drawings that reference each other end the branch.
+            if (!XrefsOnBranch.Add(ProjectNumber + "|" + fileid)) return;
             BwMetods bw = new BwMetods();
             List<BwFileHelper> XrefsAlreadySearched = new List<BwFileHelper>();
             foreach (LoadedXrefs Loaded in UsedXrefs)
@@ -1270,6 +1271,7 @@ namespace BwWrapper
                         }
                         // Once a cached entry is found the method returns, and no new cache entry
                         // is added.
+                        XrefsOnBranch.Remove(ProjectNumber + "|" + fileid);
                         return;
                     }
                 }
@@ -1318,7 +1320,11 @@ namespace BwWrapper
             {
                 MessageBox.Show(Ex.Message.ToString());
             }
+            XrefsOnBranch.Remove(ProjectNumber + "|" + fileid);
         }
+
+        // The files (project number and file id) that GetXrefsRecursive is expanding on the current branch.
+        private HashSet<string> XrefsOnBranch = new HashSet<string>();
 
         /// <summary>
         /// Cache entry for the references found for one file in one project.

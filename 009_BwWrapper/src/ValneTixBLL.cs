@@ -50,13 +50,13 @@ namespace BwWrapper
 
 
 		/// <summary>
-		/// Every read runs DoStartup, which replaces the client with a new, unauthenticated one.
+		/// The client of the last Login; without one, DoStartup makes a new, unauthenticated one.
 		/// </summary>
 		public ControllerClient ValnetixWS
 		{
 			get
 			{
-				DoStartup(EndPoint);
+				if (_valnetixWS == null) DoStartup(EndPoint);
 				return _valnetixWS;
 			}
 		}

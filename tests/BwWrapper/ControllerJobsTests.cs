@@ -73,6 +73,8 @@ namespace Tests
             // The session is the cookie of authenticate: a client without one is refused.
             Assert.ThrowsAny<FaultException>(() => new ValneTixBLL(ValneTixBLL.EndPoint).ValnetixWS.getProjects());
             Assert.NotNull(bw.GetProjects());
+            // The client of a login keeps its session.
+            Assert.NotNull(bw.ValnetixWS.getProjects());
             }
 
         [Fact]
@@ -150,6 +152,10 @@ namespace Tests
             Assert.Equal(2, found.Count);
             Assert.All(found, f => Assert.Equal(top.title + "\\" + folder.title, f.filepath));
             Assert.Equal(new[] { "Equal", "Different" }, found.Select(f => f.meta20));
+            // A to-date alone leaves out the files changed on or after its day.
+            found.Clear();
+            be.BWSearchFiles(User, Pw, Pn, "Demo project", new ArrayList { local }, false, DateTime.MinValue, true, DateTime.Today, new BackgroundWorker());
+            Assert.Empty(found);
             Assert.Empty(bw.SearchFiles(Pn, new FileVW { name = stem + ".pdf" }) ?? new FileVW[0]);
             Assert.Equal(folder.id, bw.SearchDirs(Pn, new DirVW { title = "*" + folder.title.Substring(3) }).Single().id);
             }
