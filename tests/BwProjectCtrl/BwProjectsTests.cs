@@ -64,6 +64,9 @@ namespace Tests
         public void Dispose()
             {
             host.Dispose();
+            // The images the capture import leaves are finalized here, while nothing paints (see BwFilesTests.Dispose).
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             Get<FileSystemWatcher>(ctl, "fileSystemWatcher1").Dispose();
             bw.Logout();
             kept.ForEach(k => k.Dispose());

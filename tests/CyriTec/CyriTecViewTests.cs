@@ -42,6 +42,9 @@ namespace Tests
             {
             boxes.Dispose();
             host.Dispose();
+            // The thumbnails are finalized here, while nothing paints (see BwFilesTests.Dispose).
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             un.Dispose();
             pw.Dispose();
             foreach (string name in made)
