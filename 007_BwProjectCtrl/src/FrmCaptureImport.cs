@@ -873,7 +873,6 @@ namespace BwProjectCtrl
                         string targetPath = Folder + @"\";
 
 
-                        Image.GetThumbnailImageAbort myCallback = ThumbnailCallback;
                         System.Drawing.Image myThumbnail=null;
 
                         // Large keeps full size, Medium halves and Small quarters each side.

@@ -1242,7 +1242,8 @@ namespace BwWrapper
         {
             // A file that is already being expanded further up this branch is not expanded again,
             // so drawings that reference each other end the branch.
-            if (!XrefsOnBranch.Add(ProjectNumber + "|" + fileid)) return;
+            string branchKey = ProjectNumber + "|" + fileid;
+            if (!XrefsOnBranch.Add(branchKey)) return;
             BwMetods bw = new BwMetods();
             List<BwFileHelper> XrefsAlreadySearched = new List<BwFileHelper>();
             foreach (LoadedXrefs Loaded in UsedXrefs)
@@ -1271,7 +1272,7 @@ namespace BwWrapper
                         }
                         // Once a cached entry is found the method returns, and no new cache entry
                         // is added.
-                        XrefsOnBranch.Remove(ProjectNumber + "|" + fileid);
+                        XrefsOnBranch.Remove(branchKey);
                         return;
                     }
                 }
@@ -1320,7 +1321,7 @@ namespace BwWrapper
             {
                 MessageBox.Show(Ex.Message.ToString());
             }
-            XrefsOnBranch.Remove(ProjectNumber + "|" + fileid);
+            XrefsOnBranch.Remove(branchKey);
         }
 
         // The files (project number and file id) that GetXrefsRecursive is expanding on the current branch.

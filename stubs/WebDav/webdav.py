@@ -139,10 +139,11 @@ class Dav(http.server.BaseHTTPRequestHandler):
         src = self.dav()
         if src is None:
             return
-        dst = self.local(self.headers.get('Destination', '').rstrip('/'))
+        dest = self.headers.get('Destination', '')
+        dst = self.local(dest.rstrip('/'))
         if not os.path.exists(src) or dst is None or src == ROOT:
             return self.reply(404 if dst is not None else 502)
-        if self.headers.get('Destination', '').endswith('/') and not os.path.isdir(src):
+        if dest.endswith('/') and not os.path.isdir(src):
             return self.reply(409, b'conflict')
         if dst == src or dst.startswith(src + os.sep) or not os.path.isdir(os.path.dirname(dst)):
             return self.reply(403 if os.path.isdir(os.path.dirname(dst)) else 409)
